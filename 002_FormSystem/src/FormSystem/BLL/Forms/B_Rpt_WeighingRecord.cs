@@ -1,0 +1,36 @@
+using System;
+using System.Data;
+using FormSystem.DAL.Forms;
+
+namespace FormSystem.BLL.Forms
+{
+    /// <summary>
+    /// Weighing record report. The time range is passed on as DateTime values, not strings.
+    /// </summary>
+    public class B_Rpt_WeighingRecord
+    {
+        private D_Rpt_WeighingRecord drd;
+
+        public B_Rpt_WeighingRecord()
+        {
+            drd = new D_Rpt_WeighingRecord();
+        }
+
+        public B_Rpt_WeighingRecord(string connectionString)
+        {
+            drd = new D_Rpt_WeighingRecord(connectionString);
+        }
+
+        public DataTable GetProductionStatistics(DateTime FromTime, DateTime ToTime)
+        {
+            try
+            {
+                return drd.GetProductionStatistics(FromTime, ToTime);
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+    }
+}
