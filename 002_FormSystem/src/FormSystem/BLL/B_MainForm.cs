@@ -5,6 +5,7 @@ using FormSystem.DAL;
 using Common;
 using System.Data;
 using FormSystem.Model;
+using FormSystem.Model.AWS;
 
 namespace FormSystem.BLL
 {

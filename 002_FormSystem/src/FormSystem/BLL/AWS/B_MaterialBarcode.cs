@@ -1,6 +1,7 @@
 using System.Data;
 using FormSystem.DAL.AWS;
 using FormSystem.Model;
+using FormSystem.Model.AWS;
 
 
 namespace FormSystem.BLL.AWS
@@ -219,8 +220,6 @@ namespace FormSystem.BLL.AWS
         {
             try
             {
-                // This takes the Model.AWS MaterialBarcodeModel, not the FormSystem.Model type
-                // used by the other methods in this class.
                 return d_MaterialBarcode.CheckRubberScaleBarcode(materialBarcodeModel);
             }
             catch

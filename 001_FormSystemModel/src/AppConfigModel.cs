@@ -1,0 +1,16 @@
+namespace FormSystem.Model
+{
+    /// <summary>
+    /// One row of the AppConfig table: a setting of a group.
+    /// </summary>
+    public class AppConfigModel
+    {
+        public int id { get; set; }
+        public string GroupCode { get; set; }
+        public string ConfigItem { get; set; }
+        public string ConfigTitle { get; set; }
+        public string ConfigValue { get; set; }
+        public string SerialNumber { get; set; }
+        public string LanguageWordCode { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace FormSystem.Model
+{
+    public class DischargeCompleteRecordModel
+    {
+    }
+}

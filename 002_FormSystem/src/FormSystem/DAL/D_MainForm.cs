@@ -1,0 +1,57 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using FormSystem.Model;
+using FormSystem.Model.AWS;
+
+namespace FormSystem.DAL
+{
+    public class D_MainForm : DalBase
+    {
+        public D_MainForm()
+        {
+        }
+
+        public D_MainForm(string connectionString)
+            : base(connectionString)
+        {
+        }
+
+        public void AddAlarmLog(AlarmModel am)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void AddBarcodeToBucket(MaterialBarcodeModel mbm)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool CheckAuthByUserGroupAndMenuNo(string usergroup, string menuno)
+        {
+            throw new NotImplementedException();
+        }
+
+        public DataTable getAMMWSSize()
+        {
+            throw new NotImplementedException();
+        }
+
+        public List<BarcodeScanningModel> IsValidBarcode(string BarcodeNO, ref int ErrorNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Opens the configured connection; throws when the server can't be reached.
+        /// </summary>
+        public void TestDBConn()
+        {
+            using (Open())
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,140 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Windows.Forms;
+using MySqlConnector;
+
+namespace FormSystem.DAL
+{
+    /// <summary>
+    /// Shared base of the data layer: the connection and the query helpers. The parameterless
+    /// constructor takes the connection string named "FormSystem" from the program's config file.
+    /// </summary>
+    public abstract class DalBase
+    {
+        public const string DefaultConnectionName = "FormSystem";
+
+        protected readonly string ConnectionString;
+
+        protected DalBase()
+            : this(ConnectionStringOf(DefaultConnectionName))
+        {
+        }
+
+        protected DalBase(string connectionString)
+        {
+            ConnectionString = connectionString;
+        }
+
+        /// <summary>
+        /// The connection string of that name in the config file; an error names a missing one.
+        /// </summary>
+        protected static string ConnectionStringOf(string name)
+        {
+            ConnectionStringSettings settings = ConfigurationManager.ConnectionStrings[name];
+            if (settings == null)
+                throw new ConfigurationErrorsException("No connection string named '" + name + "' in the config file.");
+            return settings.ConnectionString;
+        }
+
+        protected MySqlConnection Open()
+        {
+            MySqlConnection conn = new MySqlConnection(ConnectionString);
+            conn.Open();
+            return conn;
+        }
+
+        /// <summary>
+        /// A parameter; null becomes DBNull.
+        /// </summary>
+        protected static MySqlParameter P(string name, object value)
+        {
+            return new MySqlParameter(name, value ?? DBNull.Value);
+        }
+
+        private static MySqlCommand Command(MySqlConnection conn, MySqlTransaction tran, string sql, MySqlParameter[] ps)
+        {
+            MySqlCommand cmd = new MySqlCommand(sql, conn, tran);
+            cmd.Parameters.AddRange(ps);
+            return cmd;
+        }
+
+        protected DataTable Query(string sql, params MySqlParameter[] ps)
+        {
+            return QuerySet(sql, ps).Tables[0];
+        }
+
+        protected DataSet QuerySet(string sql, params MySqlParameter[] ps)
+        {
+            using (MySqlConnection conn = Open())
+            using (MySqlDataAdapter da = new MySqlDataAdapter(Command(conn, null, sql, ps)))
+            {
+                DataSet ds = new DataSet();
+                da.Fill(ds);
+                return ds;
+            }
+        }
+
+        protected int Execute(string sql, params MySqlParameter[] ps)
+        {
+            using (MySqlConnection conn = Open())
+            using (MySqlCommand cmd = Command(conn, null, sql, ps))
+            {
+                return cmd.ExecuteNonQuery();
+            }
+        }
+
+        protected object Scalar(string sql, params MySqlParameter[] ps)
+        {
+            using (MySqlConnection conn = Open())
+            using (MySqlCommand cmd = Command(conn, null, sql, ps))
+            {
+                object o = cmd.ExecuteScalar();
+                return o == DBNull.Value ? null : o;
+            }
+        }
+
+        protected bool Exists(string sql, params MySqlParameter[] ps)
+        {
+            return Scalar(sql, ps) != null;
+        }
+
+        /// <summary>
+        /// Runs the work in one transaction: committed when it returns, rolled back when it throws.
+        /// The work runs its statements through the Execute function it is handed.
+        /// </summary>
+        protected void InTransaction(Action<Func<string, MySqlParameter[], int>> work)
+        {
+            using (MySqlConnection conn = Open())
+            using (MySqlTransaction tran = conn.BeginTransaction())
+            {
+                work((sql, ps) =>
+                {
+                    using (MySqlCommand cmd = Command(conn, tran, sql, ps))
+                        return cmd.ExecuteNonQuery();
+                });
+                tran.Commit();
+            }
+        }
+
+        /// <summary>
+        /// Ends the grid's edit and writes the table's changes back to the table that selectSql
+        /// reads (its key must be among the columns).
+        /// </summary>
+        protected void SaveTable(DataTable dt, DataGridView dgv, string selectSql)
+        {
+            if (dgv != null)
+            {
+                dgv.EndEdit();
+                if (dgv.BindingContext != null && dgv.DataSource != null)
+                    ((CurrencyManager)dgv.BindingContext[dgv.DataSource, dgv.DataMember]).EndCurrentEdit();
+            }
+            using (MySqlConnection conn = Open())
+            using (MySqlDataAdapter da = new MySqlDataAdapter(selectSql, conn))
+            using (MySqlCommandBuilder cb = new MySqlCommandBuilder(da))
+            {
+                da.Update(dt);
+            }
+        }
+    }
+}
