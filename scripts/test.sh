@@ -3,5 +3,5 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 source scripts/setup.sh
-$SUDO mariadb -e "DROP DATABASE IF EXISTS formsystem_test"
+$SUDO mariadb -e "DROP DATABASE IF EXISTS formsystem_test; DROP DATABASE IF EXISTS formsystem_test_remote"
 xvfb-run -a dotnet test FormSystem.sln "$@"

@@ -28,3 +28,68 @@ CREATE TABLE IF NOT EXISTS OperationLog (
     NewValue VARCHAR(500) NULL,
     KEY IX_OperationLog_Time (OperatingTime)
 );
+
+-- User levels: a login picks its level and gives that level's password.
+CREATE TABLE IF NOT EXISTS Levels (
+    LevelID INT NOT NULL PRIMARY KEY,
+    LevelName VARCHAR(50) NOT NULL,
+    Password VARCHAR(50) NOT NULL DEFAULT '',
+    LanguageWordCode VARCHAR(20) NULL
+);
+
+INSERT IGNORE INTO Levels (LevelID, LevelName, Password) VALUES
+    (1, 'Operator', '123456'),
+    (2, 'Engineer', '123456'),
+    (3, 'Administrator', '123456');
+
+-- The menu tree; advanced menus are listed only in the advanced rights list.
+CREATE TABLE IF NOT EXISTS Menus (
+    MenuNo VARCHAR(20) NOT NULL PRIMARY KEY,
+    MenuName VARCHAR(50) NOT NULL,
+    ParentMenuNo VARCHAR(20) NULL,
+    SortID INT NOT NULL DEFAULT 0,
+    IsAdvanced TINYINT(1) NOT NULL DEFAULT 0,
+    LanguageWordCode VARCHAR(20) NULL
+);
+
+INSERT IGNORE INTO Menus (MenuNo, MenuName, ParentMenuNo, SortID, IsAdvanced) VALUES
+    ('M01', 'Production', NULL, 1, 0),
+    ('M0101', 'Work orders', 'M01', 2, 0),
+    ('M0102', 'Recipes', 'M01', 3, 0),
+    ('M02', 'Reports', NULL, 4, 0),
+    ('M03', 'Settings', NULL, 5, 0),
+    ('M0301', 'Menu rights', 'M03', 6, 1),
+    ('M0302', 'Clear database', 'M03', 7, 1);
+
+-- Menu rights: which level (user group) may open which menu.
+CREATE TABLE IF NOT EXISTS MenuLevels (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    MenuNo VARCHAR(20) NOT NULL,
+    LevelID INT NOT NULL,
+    Enabled TINYINT(1) NOT NULL DEFAULT 0,
+    UNIQUE KEY UK_MenuLevels (MenuNo, LevelID)
+);
+
+INSERT IGNORE INTO MenuLevels (MenuNo, LevelID, Enabled)
+    SELECT m.MenuNo, l.LevelID, CASE WHEN l.LevelID = 3 OR (m.IsAdvanced = 0 AND (l.LevelID = 2 OR m.MenuNo LIKE 'M01%')) THEN 1 ELSE 0 END
+    FROM Menus m CROSS JOIN Levels l;
+
+-- Parameters: the default (alarm) parameters and the bucket weighing parameters.
+CREATE TABLE IF NOT EXISTS DefaultParameter (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    ParamGroup VARCHAR(20) NOT NULL,
+    ParamCode VARCHAR(50) NOT NULL,
+    ParamName VARCHAR(100) NULL,
+    ParamValue VARCHAR(50) NULL,
+    SortID INT NOT NULL DEFAULT 0,
+    LanguageWordCode VARCHAR(20) NULL,
+    UNIQUE KEY UK_DefaultParameter (ParamGroup, ParamCode)
+);
+
+INSERT IGNORE INTO DefaultParameter (ParamGroup, ParamCode, ParamName, ParamValue, SortID) VALUES
+    ('Default', 'OverTolerance', 'Alarm when over tolerance', '1', 1),
+    ('Default', 'StockLowLimit', 'Bucket stock low limit (kg)', '50', 2),
+    ('Bucket', 'Speed1', 'High speed (%)', '80', 1),
+    ('Bucket', 'DropDiff', 'Drop difference (kg)', '0.05', 2),
+    ('Bucket', 'Tolerance', 'Tolerance (kg)', '0.02', 3),
+    ('Bucket', 'Inch', 'Inching time (ms)', '200', 4);

@@ -31,7 +31,8 @@ namespace FormSystem.DAL
 
         public bool CheckAuthByUserGroupAndMenuNo(string usergroup, string menuno)
         {
-            throw new NotImplementedException();
+            return Exists("SELECT 1 FROM MenuLevels WHERE LevelID = @LevelID AND MenuNo = @MenuNo AND Enabled = 1",
+                P("@LevelID", usergroup), P("@MenuNo", menuno));
         }
 
         public DataTable getAMMWSSize()

@@ -31,7 +31,7 @@ namespace FormSystem.DAL.AWS
 
         public DataTable GetMenuLevel()
         {
-            throw new NotImplementedException();
+            return Query("SELECT MenuNo, MenuName, ParentMenuNo, SortID, IsAdvanced, LanguageWordCode FROM Menus ORDER BY SortID, MenuNo");
         }
 
         public DataTable GetNextWorkOrder()
