@@ -93,3 +93,14 @@ INSERT IGNORE INTO DefaultParameter (ParamGroup, ParamCode, ParamName, ParamValu
     ('Bucket', 'DropDiff', 'Drop difference (kg)', '0.05', 2),
     ('Bucket', 'Tolerance', 'Tolerance (kg)', '0.02', 3),
     ('Bucket', 'Inch', 'Inching time (ms)', '200', 4);
+
+-- Alarms; the text of AlarmCode comes from the word bank.
+CREATE TABLE IF NOT EXISTS AlarmLog (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    WorkOrderNo VARCHAR(50) NULL,
+    Batch INT NOT NULL DEFAULT 0,
+    AlarmGroup VARCHAR(20) NULL,
+    AlarmCode VARCHAR(20) NOT NULL,
+    AlarmTime DATETIME NOT NULL,
+    KEY IX_AlarmLog_Time (AlarmTime)
+);

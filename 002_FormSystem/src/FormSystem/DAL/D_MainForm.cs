@@ -21,7 +21,8 @@ namespace FormSystem.DAL
 
         public void AddAlarmLog(AlarmModel am)
         {
-            throw new NotImplementedException();
+            Execute("INSERT INTO AlarmLog (WorkOrderNo, Batch, AlarmGroup, AlarmCode, AlarmTime) VALUES (@WorkOrderNo, @Batch, @AlarmGroup, @AlarmCode, @AlarmTime)",
+                P("@WorkOrderNo", am.WorkOrderNo), P("@Batch", am.Batch), P("@AlarmGroup", am.AlarmGroup), P("@AlarmCode", am.AlarmCode), P("@AlarmTime", am.AlarmTime));
         }
 
         public void AddBarcodeToBucket(MaterialBarcodeModel mbm)

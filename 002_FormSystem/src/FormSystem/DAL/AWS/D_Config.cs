@@ -21,7 +21,8 @@ namespace FormSystem.DAL.AWS
         /// </summary>
         public static readonly string[] RecordTables =
         {
-            "OperationLog"
+            "OperationLog",
+            "AlarmLog"
         };
 
         public D_Config()
