@@ -104,3 +104,97 @@ CREATE TABLE IF NOT EXISTS AlarmLog (
     AlarmTime DATETIME NOT NULL,
     KEY IX_AlarmLog_Time (AlarmTime)
 );
+
+-- Materials (parts); PartClass sorts them (B_Formula's import knows classes 2 and 5).
+CREATE TABLE IF NOT EXISTS Parts (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    PartNo VARCHAR(50) NOT NULL,
+    PartName VARCHAR(100) NULL,
+    PartClass VARCHAR(20) NULL,
+    EditTime DATETIME NULL,
+    UNIQUE KEY UK_Parts (PartNo)
+);
+
+-- The machines (mixers) of the line.
+CREATE TABLE IF NOT EXISTS Machines (
+    MachineID INT NOT NULL PRIMARY KEY,
+    MachineCode VARCHAR(20) NOT NULL,
+    MachineName VARCHAR(50) NULL
+);
+
+INSERT IGNORE INTO Machines (MachineID, MachineCode, MachineName) VALUES
+    (1, 'GM1', 'Mixer 1'),
+    (2, 'GM2', 'Mixer 2');
+
+-- Buckets (tanks): a bucket number per area, the material bound to it and its stock.
+CREATE TABLE IF NOT EXISTS Buckets (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    AreaNo INT NOT NULL DEFAULT 0,
+    BucketGroup VARCHAR(20) NULL,
+    BucketNo VARCHAR(20) NOT NULL,
+    PlcBucketNo INT NOT NULL DEFAULT 0,
+    ChannelNum INT NOT NULL DEFAULT 0,
+    MaterialNo VARCHAR(50) NULL,
+    Stock DECIMAL(12,3) NOT NULL DEFAULT 0,
+    EditTime DATETIME NULL,
+    MaterialEditTime DATETIME NULL,
+    UNIQUE KEY UK_Buckets (AreaNo, BucketNo)
+);
+
+-- A mixer's feeding channels, each fed from a bucket.
+CREATE TABLE IF NOT EXISTS Channels (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    MachineID INT NOT NULL,
+    ChannelType INT NOT NULL DEFAULT 0,
+    ChannelNo INT NOT NULL,
+    BucketID INT NULL
+);
+
+-- The buckets chosen to serve one material together.
+CREATE TABLE IF NOT EXISTS MultiTanks (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    MaterialNo VARCHAR(50) NOT NULL,
+    BucketID INT NOT NULL,
+    ChannelType INT NULL,
+    UNIQUE KEY UK_MultiTanks (MaterialNo, BucketID)
+);
+
+-- Every move of bucket stock: Weight is signed (in > 0, out < 0); Source says what moved it.
+CREATE TABLE IF NOT EXISTS StockLog (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    BucketID INT NULL,
+    MaterialNo VARCHAR(50) NULL,
+    Weight DECIMAL(12,3) NOT NULL,
+    StockAfter DECIMAL(12,3) NULL,
+    Source VARCHAR(20) NOT NULL,
+    Operator VARCHAR(50) NULL,
+    CreateTime DATETIME NOT NULL
+);
+
+-- Which machines hold an up-to-date local copy of the material and bucket data.
+CREATE TABLE IF NOT EXISTS BasicDataChange (
+    MachineName VARCHAR(100) NOT NULL PRIMARY KEY,
+    IsChanged TINYINT(1) NOT NULL DEFAULT 1,
+    UpdateTime DATETIME NULL
+);
+
+-- A recipe's material steps.
+CREATE TABLE IF NOT EXISTS FormulaEntry (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    MFormulaGUID VARCHAR(50) NOT NULL,
+    FormulaType VARCHAR(20) NULL,
+    ScaleNo INT NULL,
+    MaterialNo VARCHAR(50) NOT NULL,
+    MaterialWeight DECIMAL(12,3) NULL,
+    StepNo INT NULL,
+    Speed1 DECIMAL(12,3) NULL,
+    DropDiff DECIMAL(12,3) NULL,
+    Tolerance DECIMAL(12,3) NULL,
+    Inch DECIMAL(12,3) NULL,
+    WeighingSequenceNo VARCHAR(10) NULL,
+    ValidFlag TINYINT(1) NOT NULL DEFAULT 1,
+    CreateTime DATETIME NULL,
+    UpdateTime DATETIME NULL,
+    KEY IX_FormulaEntry_Formula (MFormulaGUID),
+    KEY IX_FormulaEntry_Material (MaterialNo)
+);

@@ -15,6 +15,14 @@ namespace FormSystem.DAL
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sql", "FormSystem.sql"); }
         }
 
+        /// <summary>
+        /// This machine's local copy of the material and bucket data.
+        /// </summary>
+        public static string LocalBasicInformationPath
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "XML", "BasicInformation.xml"); }
+        }
+
         public D_Common()
         {
         }
@@ -48,24 +56,48 @@ namespace FormSystem.DAL
             return Query("SELECT CURRENT_USER() AS UserName FROM DUAL WHERE SUBSTRING_INDEX(CURRENT_USER(), '@', 1) <> 'root'");
         }
 
+        /// <summary>
+        /// True when the material and bucket data changed since this machine last copied them (or it
+        /// never did).
+        /// </summary>
         public bool IsBasicDataChange()
         {
-            throw new NotImplementedException();
+            object changed = Scalar("SELECT IsChanged FROM BasicDataChange WHERE MachineName = @MachineName", P("@MachineName", Environment.MachineName));
+            return changed == null || Convert.ToBoolean(changed);
         }
 
+        /// <summary>
+        /// Marks the material and bucket data as changed for every machine.
+        /// </summary>
         public bool UpdateBasicDataChange()
         {
-            throw new NotImplementedException();
+            Execute("UPDATE BasicDataChange SET IsChanged = 1, UpdateTime = NOW()");
+            return true;
         }
 
+        /// <summary>
+        /// Clears the mark for this machine.
+        /// </summary>
         public bool UpdateLocalBasicDataChange()
         {
-            throw new NotImplementedException();
+            Execute("INSERT INTO BasicDataChange (MachineName, IsChanged, UpdateTime) VALUES (@MachineName, 0, NOW()) " +
+                "ON DUPLICATE KEY UPDATE IsChanged = 0, UpdateTime = NOW()", P("@MachineName", Environment.MachineName));
+            return true;
         }
 
+        /// <summary>
+        /// Writes this machine's local copy of the material and bucket data (LocalBasicInformationPath).
+        /// </summary>
         public bool UpdateLocalBasicInformation()
         {
-            throw new NotImplementedException();
+            DataSet ds = QuerySet("SELECT id, PartNo, PartName, PartClass FROM Parts ORDER BY PartNo; " +
+                "SELECT id, AreaNo, BucketGroup, BucketNo, PlcBucketNo, ChannelNum, MaterialNo FROM Buckets ORDER BY AreaNo, BucketNo");
+            ds.DataSetName = "BasicInformation";
+            ds.Tables[0].TableName = "Parts";
+            ds.Tables[1].TableName = "Buckets";
+            Directory.CreateDirectory(Path.GetDirectoryName(LocalBasicInformationPath));
+            ds.WriteXml(LocalBasicInformationPath, XmlWriteMode.WriteSchema);
+            return true;
         }
     }
 }

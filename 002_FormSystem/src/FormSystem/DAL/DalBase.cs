@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Windows.Forms;
@@ -50,6 +51,21 @@ namespace FormSystem.DAL
         protected static MySqlParameter P(string name, object value)
         {
             return new MySqlParameter(name, value ?? DBNull.Value);
+        }
+
+        /// <summary>
+        /// "@name0, @name1, ..." for an IN (...) list, each value added to ps; "NULL" for no value,
+        /// so that the list matches nothing.
+        /// </summary>
+        protected static string InList(string name, IEnumerable<object> values, List<MySqlParameter> ps)
+        {
+            List<string> names = new List<string>();
+            foreach (object value in values)
+            {
+                names.Add("@" + name + names.Count);
+                ps.Add(P(names[names.Count - 1], value));
+            }
+            return names.Count == 0 ? "NULL" : string.Join(", ", names);
         }
 
         private static MySqlCommand Command(MySqlConnection conn, MySqlTransaction tran, string sql, MySqlParameter[] ps)

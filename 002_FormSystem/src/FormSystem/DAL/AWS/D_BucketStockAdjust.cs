@@ -1,10 +1,8 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Windows.Forms;
 using FormSystem.Model;
-using FormSystem.Model.AWS;
+using MySqlConnector;
 
 namespace FormSystem.DAL.AWS
 {
@@ -19,14 +17,35 @@ namespace FormSystem.DAL.AWS
         {
         }
 
-        public DataTable GetBucketStock()
+        /// <summary>
+        /// Moves a bucket's stock by the signed weight and records the move in StockLog, inside
+        /// the caller's transaction; throws when there is no such bucket.
+        /// </summary>
+        internal static void MoveStock(Func<string, MySqlParameter[], int> execute, int bucketID, decimal weight, string source, string operatorName)
         {
-            throw new NotImplementedException();
+            if (execute("UPDATE Buckets SET Stock = Stock + @Weight WHERE id = @BucketID", new[] { P("@Weight", weight), P("@BucketID", bucketID) }) == 0)
+                throw new InvalidOperationException("There is no bucket with id " + bucketID + ".");
+            execute("INSERT INTO StockLog (BucketID, MaterialNo, Weight, StockAfter, Source, Operator, CreateTime) " +
+                "SELECT id, MaterialNo, @Weight, Stock, @Source, @Operator, NOW() FROM Buckets WHERE id = @BucketID",
+                new[] { P("@Weight", weight), P("@Source", source), P("@Operator", operatorName), P("@BucketID", bucketID) });
         }
 
+        public DataTable GetBucketStock()
+        {
+            return Query("SELECT b.id, b.AreaNo, b.BucketNo, b.MaterialNo, p.PartName, b.Stock FROM Buckets b " +
+                "LEFT JOIN Parts p ON p.PartNo = b.MaterialNo ORDER BY b.AreaNo, b.BucketNo");
+        }
+
+        /// <summary>
+        /// All or nothing: each bucket's stock moves and each adjustment is recorded.
+        /// </summary>
         public void SaveBucketStockAdjustment(List<BucketStockAdjustmentModel> lt)
         {
-            throw new NotImplementedException();
+            InTransaction(execute =>
+            {
+                foreach (BucketStockAdjustmentModel m in lt)
+                    MoveStock(execute, m.BucketID, m.AdjustWeight, "Adjust", m.Operator);
+            });
         }
     }
 }

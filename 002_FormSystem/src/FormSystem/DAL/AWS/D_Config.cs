@@ -22,7 +22,8 @@ namespace FormSystem.DAL.AWS
         public static readonly string[] RecordTables =
         {
             "OperationLog",
-            "AlarmLog"
+            "AlarmLog",
+            "StockLog"
         };
 
         public D_Config()
