@@ -198,3 +198,20 @@ CREATE TABLE IF NOT EXISTS FormulaEntry (
     KEY IX_FormulaEntry_Formula (MFormulaGUID),
     KEY IX_FormulaEntry_Material (MaterialNo)
 );
+
+-- Material barcodes: a package of a material with its weight; BeUsed once it is put into a
+-- bucket or weighed. BarcodeShelfLife: the expiration date is checked for this barcode.
+CREATE TABLE IF NOT EXISTS MaterialBarcode (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Barcode VARCHAR(100) NOT NULL,
+    BarcodeShelfLife TINYINT(1) NOT NULL DEFAULT 0,
+    MaterialNo VARCHAR(50) NOT NULL,
+    UnitBarcodeWeight DECIMAL(12,3) NULL,
+    ExpirationDate DATETIME NULL,
+    BeUsed TINYINT(1) NOT NULL DEFAULT 0,
+    WorkOrderNo VARCHAR(50) NULL,
+    MaterialIssueNo VARCHAR(50) NULL,
+    CreateTime DATETIME NOT NULL,
+    UsedTime DATETIME NULL,
+    UNIQUE KEY UK_MaterialBarcode (Barcode)
+);

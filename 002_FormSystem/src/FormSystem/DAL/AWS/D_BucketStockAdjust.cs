@@ -8,6 +8,14 @@ namespace FormSystem.DAL.AWS
 {
     public class D_BucketStockAdjust : DalBase
     {
+        /// <summary>
+        /// The id of the bucket that the condition finds, or 0 (no bucket) when none does.
+        /// </summary>
+        internal int BucketID(string condition, params MySqlParameter[] ps)
+        {
+            return Convert.ToInt32(Scalar("SELECT MIN(id) FROM Buckets WHERE " + condition, ps) ?? 0);
+        }
+
         public D_BucketStockAdjust()
         {
         }

@@ -23,7 +23,8 @@ namespace FormSystem.DAL.AWS
         {
             "OperationLog",
             "AlarmLog",
-            "StockLog"
+            "StockLog",
+            "MaterialBarcode"
         };
 
         public D_Config()
