@@ -215,3 +215,118 @@ CREATE TABLE IF NOT EXISTS MaterialBarcode (
     UsedTime DATETIME NULL,
     UNIQUE KEY UK_MaterialBarcode (Barcode)
 );
+
+-- Recipe groups.
+CREATE TABLE IF NOT EXISTS FormulaGroup (
+    GroupNo VARCHAR(50) NOT NULL PRIMARY KEY,
+    CreateTime DATETIME NULL
+);
+
+-- Recipes; their material steps are in FormulaEntry, their mixing steps in FormulaProcess.
+CREATE TABLE IF NOT EXISTS Formula (
+    GUID VARCHAR(50) NOT NULL PRIMARY KEY,
+    FormulaCode VARCHAR(50) NOT NULL,
+    FormulaName VARCHAR(100) NULL,
+    FormulaGroupNo VARCHAR(50) NULL,
+    ProcessID INT NULL,
+    IsVerified TINYINT(1) NOT NULL DEFAULT 0,
+    VerifiedBy VARCHAR(50) NULL,
+    VerifyTime DATETIME NULL,
+    CreateTime DATETIME NULL,
+    UpdateTime DATETIME NULL,
+    UNIQUE KEY UK_Formula (FormulaCode)
+);
+
+-- A recipe's mixing steps, in SN order, of the high-speed ('H') or the low-speed ('L') mixer.
+CREATE TABLE IF NOT EXISTS FormulaProcess (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    FormulaGUID VARCHAR(50) NOT NULL,
+    HighLow VARCHAR(1) NOT NULL DEFAULT 'H',
+    SN INT NOT NULL,
+    ActionID INT NULL,
+    MixingTime INT NULL,
+    MixingTemp INT NULL,
+    RotateSpeed DECIMAL(12,3) NULL,
+    Pressure INT NULL,
+    PlatformID INT NULL,
+    ClosingConditionID INT NULL,
+    TurningTimes INT NULL,
+    RisingTime INT NULL,
+    FallingTime INT NULL,
+    KEY IX_FormulaProcess_Formula (FormulaGUID)
+);
+
+-- A recipe's carbon-black routing.
+CREATE TABLE IF NOT EXISTS FormulaBlowdownRouting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    FormulaGUID VARCHAR(50) NOT NULL,
+    StepNo INT NULL,
+    ScaleNo INT NULL,
+    SequenceNo INT NULL,
+    `Interval` INT NULL,
+    KEY IX_FormulaBlowdownRouting_Formula (FormulaGUID)
+);
+
+-- A recipe's constant-temperature mixing parameters.
+CREATE TABLE IF NOT EXISTS FormulaConstantTemperature (
+    FormulaGUID VARCHAR(50) NOT NULL PRIMARY KEY,
+    ConstantTemperature DECIMAL(12,3) NULL,
+    ConstantTime INT NULL,
+    MinRotateSpeed DECIMAL(12,3) NULL,
+    MaxRotateSpeed DECIMAL(12,3) NULL
+);
+
+-- The process library: processes and their steps; FeedType is the process's default feed type.
+CREATE TABLE IF NOT EXISTS Process (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    ProcCode VARCHAR(50) NOT NULL,
+    ProcNum INT NULL,
+    IsValid TINYINT(1) NOT NULL DEFAULT 1,
+    FeedType VARCHAR(20) NULL,
+    EditTime DATETIME NULL,
+    UNIQUE KEY UK_Process (ProcCode)
+);
+
+CREATE TABLE IF NOT EXISTS ProcessEntry (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    ProcID INT NOT NULL,
+    ProcNo INT NULL,
+    ActionID INT NULL,
+    MixingTime INT NULL,
+    MixingTemp INT NULL,
+    RotateSpeed INT NULL,
+    Pressure INT NULL,
+    PlatformID INT NULL,
+    ClosingConditionID INT NULL,
+    TurningTimes INT NULL,
+    RisingTime INT NULL,
+    FallingTime INT NULL,
+    KEY IX_ProcessEntry_Proc (ProcID)
+);
+
+-- Work orders: a recipe planned for a number of batches on a line.
+CREATE TABLE IF NOT EXISTS WorkOrder (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    BU_Code VARCHAR(20) NULL,
+    WorkOrderNo VARCHAR(50) NOT NULL,
+    FormDate VARCHAR(20) NULL,
+    FormDate2 DATETIME NULL,
+    LineID VARCHAR(20) NULL,
+    ProductNo VARCHAR(50) NULL,
+    FormulaGUID VARCHAR(50) NULL,
+    OrderBatchNum INT NULL,
+    OrderWeight DECIMAL(12,3) NULL,
+    MachineID INT NULL,
+    TargetBatchNum INT NULL,
+    FinishBatchNum INT NULL,
+    FinishWeight DECIMAL(12,3) NULL,
+    StartTime DATETIME NULL,
+    FinishTime DATETIME NULL,
+    OrderState INT NULL,
+    CreateTime DATETIME NULL,
+    UpdateTime DATETIME NULL,
+    SortID BIGINT NOT NULL DEFAULT 0,
+    RejectsWeight DECIMAL(12,3) NOT NULL DEFAULT 0,
+    LotNo VARCHAR(50) NULL,
+    UNIQUE KEY UK_WorkOrder (WorkOrderNo)
+);

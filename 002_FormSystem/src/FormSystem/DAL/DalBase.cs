@@ -134,17 +134,24 @@ namespace FormSystem.DAL
         }
 
         /// <summary>
+        /// Ends the grid's edit, so that the table it shows holds what was typed.
+        /// </summary>
+        protected static void EndEdit(DataGridView dgv)
+        {
+            if (dgv == null)
+                return;
+            dgv.EndEdit();
+            if (dgv.BindingContext != null && dgv.DataSource != null)
+                ((CurrencyManager)dgv.BindingContext[dgv.DataSource, dgv.DataMember]).EndCurrentEdit();
+        }
+
+        /// <summary>
         /// Ends the grid's edit and writes the table's changes back to the table that selectSql
         /// reads (its key must be among the columns).
         /// </summary>
         protected void SaveTable(DataTable dt, DataGridView dgv, string selectSql)
         {
-            if (dgv != null)
-            {
-                dgv.EndEdit();
-                if (dgv.BindingContext != null && dgv.DataSource != null)
-                    ((CurrencyManager)dgv.BindingContext[dgv.DataSource, dgv.DataMember]).EndCurrentEdit();
-            }
+            EndEdit(dgv);
             using (MySqlConnection conn = Open())
             using (MySqlDataAdapter da = new MySqlDataAdapter(selectSql, conn))
             using (MySqlCommandBuilder cb = new MySqlCommandBuilder(da))

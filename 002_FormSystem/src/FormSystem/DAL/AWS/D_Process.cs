@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
+using MySqlConnector;
 using System.Windows.Forms;
 using FormSystem.Model;
 using FormSystem.Model.AWS;
@@ -10,6 +12,17 @@ namespace FormSystem.DAL.AWS
 {
     public class D_Process : DalBase
     {
+        private const string EntryColumns = "ProcNo, ActionID, MixingTime, MixingTemp, RotateSpeed, Pressure, PlatformID, ClosingConditionID, TurningTimes, RisingTime, FallingTime";
+
+        private const string EntryValues = "@ProcNo, @ActionID, @MixingTime, @MixingTemp, @RotateSpeed, @Pressure, @PlatformID, @ClosingConditionID, @TurningTimes, @RisingTime, @FallingTime";
+
+        private static MySqlParameter[] EntryParameters(ProcessEntryModel pem)
+        {
+            return new[] { P("@ProcNo", pem.ProcNo), P("@ActionID", pem.ActionID), P("@MixingTime", pem.MixingTime), P("@MixingTemp", pem.MixingTemp),
+                P("@RotateSpeed", pem.RotateSpeed), P("@Pressure", pem.Pressure), P("@PlatformID", pem.PlatformID), P("@ClosingConditionID", pem.ClosingConditionID),
+                P("@TurningTimes", pem.TurningTimes), P("@RisingTime", pem.RisingTime), P("@FallingTime", pem.FallingTime) };
+        }
+
         public D_Process()
         {
         }
@@ -19,9 +32,19 @@ namespace FormSystem.DAL.AWS
         {
         }
 
+        /// <summary>
+        /// Adds the process with its steps (ltProcessEntry).
+        /// </summary>
         public void AddProcess(ProcessModel pm)
         {
-            throw new NotImplementedException();
+            InTransaction(execute =>
+            {
+                execute("INSERT INTO Process (ProcCode, ProcNum, IsValid, EditTime) VALUES (@ProcCode, @ProcNum, @IsValid, @EditTime)",
+                    new[] { P("@ProcCode", pm.ProcCode), P("@ProcNum", pm.ProcNum), P("@IsValid", pm.IsValid), P("@EditTime", pm.EditTime) });
+                foreach (ProcessEntryModel pem in pm.ltProcessEntry ?? new List<ProcessEntryModel>())
+                    execute("INSERT INTO ProcessEntry (ProcID, " + EntryColumns + ") SELECT id, " + EntryValues + " FROM Process WHERE ProcCode = @ProcCode",
+                        EntryParameters(pem).Concat(new[] { P("@ProcCode", pm.ProcCode) }).ToArray());
+            });
         }
 
         public bool AddProcessDataCollection(List<ProcessDataCollectionModel> ListprocessDataCollectionModels, bool isuserMysql)
@@ -71,7 +94,7 @@ namespace FormSystem.DAL.AWS
 
         public DataTable GetProcess()
         {
-            throw new NotImplementedException();
+            return Query("SELECT id, ProcCode, ProcNum, IsValid, FeedType, EditTime FROM Process ORDER BY ProcCode");
         }
 
         public DataTable GetProcessConfig()

@@ -10,6 +10,9 @@ namespace FormSystem.DAL.AWS
 {
     public class D_WorkOrder : DalBase
     {
+        private const string WorkOrderColumns = "BU_Code, WorkOrderNo, FormDate, FormDate2, LineID, ProductNo, FormulaGUID, OrderBatchNum, OrderWeight, MachineID, " +
+            "TargetBatchNum, FinishBatchNum, FinishWeight, StartTime, FinishTime, OrderState, CreateTime, UpdateTime, SortID, RejectsWeight, LotNo";
+
         public D_WorkOrder()
         {
         }
@@ -21,7 +24,14 @@ namespace FormSystem.DAL.AWS
 
         public void AddWorkOrder(WorkOrderModel wom)
         {
-            throw new NotImplementedException();
+            Execute("INSERT INTO WorkOrder (" + WorkOrderColumns + ") VALUES (@BU_Code, @WorkOrderNo, @FormDate, @FormDate2, @LineID, @ProductNo, @FormulaGUID, " +
+                "@OrderBatchNum, @OrderWeight, @MachineID, @TargetBatchNum, @FinishBatchNum, @FinishWeight, @StartTime, @FinishTime, @OrderState, @CreateTime, " +
+                "@UpdateTime, @SortID, @RejectsWeight, @LotNo)",
+                P("@BU_Code", wom.BU_Code), P("@WorkOrderNo", wom.WorkOrderNo), P("@FormDate", wom.FormDate), P("@FormDate2", wom.FormDate2), P("@LineID", wom.LineID),
+                P("@ProductNo", wom.ProductNo), P("@FormulaGUID", wom.FormulaGUID), P("@OrderBatchNum", wom.OrderBatchNum), P("@OrderWeight", wom.OrderWeight),
+                P("@MachineID", wom.MachineID), P("@TargetBatchNum", wom.TargetBatchNum), P("@FinishBatchNum", wom.FinishBatchNum), P("@FinishWeight", wom.FinishWeight),
+                P("@StartTime", wom.StartTime), P("@FinishTime", wom.FinishTime), P("@OrderState", wom.OrderState), P("@CreateTime", wom.CreateTime),
+                P("@UpdateTime", wom.UpdateTime), P("@SortID", wom.SortID), P("@RejectsWeight", wom.RejectsWeight), P("@LotNo", wom.LotNo));
         }
 
         public bool CanBeDeleteWorkOrder(string ID)
