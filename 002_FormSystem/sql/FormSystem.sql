@@ -330,3 +330,9 @@ CREATE TABLE IF NOT EXISTS WorkOrder (
     LotNo VARCHAR(50) NULL,
     UNIQUE KEY UK_WorkOrder (WorkOrderNo)
 );
+
+-- The last work-order number given out each day.
+CREATE TABLE IF NOT EXISTS WorkOrderNoSeq (
+    Day DATE NOT NULL PRIMARY KEY,
+    Seq INT NOT NULL
+);

@@ -38,7 +38,7 @@ namespace FormSystem.Tests
         {
             string no = Db.Unique("WO");
             new B_WorkOrder(Db.ConnectionString).AddWorkOrder(new WorkOrderModel { WorkOrderNo = no, FormulaGUID = formulaGUID, TargetBatchNum = targetBatchNum,
-                FinishBatchNum = 0, OrderState = 0, LineID = "1", MachineID = 1, ProductNo = "PRD" });
+                LineID = "1", MachineID = 1, ProductNo = "PRD" });
             return no;
         }
 

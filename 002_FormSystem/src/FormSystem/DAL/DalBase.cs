@@ -77,7 +77,13 @@ namespace FormSystem.DAL
 
         protected DataTable Query(string sql, params MySqlParameter[] ps)
         {
-            return QuerySet(sql, ps).Tables[0];
+            using (MySqlConnection conn = Open())
+            using (MySqlDataAdapter da = new MySqlDataAdapter(Command(conn, null, sql, ps)))
+            {
+                DataTable dt = new DataTable();
+                da.Fill(dt);
+                return dt;
+            }
         }
 
         protected DataSet QuerySet(string sql, params MySqlParameter[] ps)

@@ -24,7 +24,8 @@ namespace FormSystem.DAL.AWS
             "OperationLog",
             "AlarmLog",
             "StockLog",
-            "MaterialBarcode"
+            "MaterialBarcode",
+            "WorkOrder"
         };
 
         public D_Config()
