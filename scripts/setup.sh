@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Installs what is missing (Debian's mono-complete, xvfb, mariadb-server), starts MariaDB on this
-# machine and creates the login that the App.config files name. Sourced by test.sh and example.sh.
+# machine, creates the login that the App.config files name and the MES stand-in's database
+# (stubs/MES.sql). Sourced by test.sh and example.sh.
 set -euo pipefail
 SUDO=""
 [ "$(id -u)" = 0 ] || SUDO=sudo
@@ -20,4 +21,7 @@ CREATE USER IF NOT EXISTS 'formsystem'@'127.0.0.1' IDENTIFIED BY 'formsystem';
 GRANT ALL PRIVILEGES ON *.* TO 'formsystem'@'localhost';
 GRANT ALL PRIVILEGES ON *.* TO 'formsystem'@'127.0.0.1';
 SQL
+# The MES stand-in: its interface tables in a database of their own.
+$SUDO mariadb -e "CREATE DATABASE IF NOT EXISTS formsystem_mes CHARACTER SET utf8mb4"
+$SUDO mariadb formsystem_mes < "$(dirname "${BASH_SOURCE[0]}")/../stubs/MES.sql"
 export MONO_IOMAP=all

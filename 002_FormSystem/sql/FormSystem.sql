@@ -336,3 +336,139 @@ CREATE TABLE IF NOT EXISTS WorkOrderNoSeq (
     Day DATE NOT NULL PRIMARY KEY,
     Seq INT NOT NULL
 );
+
+-- Weighings: WeighingRecord holds each material weighed for a batch (BucketNo 0: weighed by
+-- hand on the rubber scale), RealTimeWeighingRecord what the scales read while weighing
+-- (RecordType Scale, Rubber or RubberBarcode).
+CREATE TABLE IF NOT EXISTS WeighingRecord (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    WorkOrderNo VARCHAR(50) NOT NULL,
+    ScaleNo VARCHAR(20) NULL,
+    ChannelNo INT NOT NULL DEFAULT 0,
+    Batch INT NOT NULL,
+    StepNo INT NOT NULL DEFAULT 0,
+    WeighingValue DECIMAL(12,3) NOT NULL,
+    BucketNo INT NOT NULL DEFAULT 0,
+    BucketGroupNo VARCHAR(20) NULL,
+    AreaNo INT NOT NULL DEFAULT 0,
+    MaterialNo VARCHAR(50) NULL,
+    Barcode VARCHAR(100) NULL,
+    StartTime VARCHAR(30) NULL,
+    HighSpeedTime INT NOT NULL DEFAULT 0,
+    LowSpeedTime INT NOT NULL DEFAULT 0,
+    OperatorID VARCHAR(50) NULL,
+    CreateTime DATETIME NOT NULL,
+    KEY IX_WeighingRecord_Order (WorkOrderNo, Batch),
+    KEY IX_WeighingRecord_Time (CreateTime)
+);
+
+CREATE TABLE IF NOT EXISTS RealTimeWeighingRecord (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    RecordType VARCHAR(20) NOT NULL,
+    WorkOrderNo VARCHAR(50) NULL,
+    ScaleNo VARCHAR(20) NULL,
+    ChannelNo INT NOT NULL DEFAULT 0,
+    Batch INT NOT NULL DEFAULT 0,
+    StepNo INT NOT NULL DEFAULT 0,
+    WeighingValue DECIMAL(12,3) NOT NULL DEFAULT 0,
+    BucketNo INT NOT NULL DEFAULT 0,
+    AreaNo INT NOT NULL DEFAULT 0,
+    MaterialNo VARCHAR(50) NULL,
+    Barcode VARCHAR(100) NULL,
+    MeasurementIndex INT NOT NULL DEFAULT 0,
+    IsLastMeter TINYINT(1) NOT NULL DEFAULT 0,
+    CreateTime DATETIME NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS WeighingRecheckRecord (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    WorkOrderNo VARCHAR(50) NOT NULL,
+    ScaleNo INT NULL,
+    StepNo INT NULL,
+    Batch INT NULL,
+    SettingValue DECIMAL(12,3) NOT NULL,
+    WeighingValue DECIMAL(12,3) NOT NULL,
+    RecheckingValue DECIMAL(12,3) NOT NULL,
+    IsValid TINYINT(1) NOT NULL DEFAULT 1,
+    RecheckingTime DATETIME NULL
+);
+
+-- A finished batch of a work order and its weight.
+CREATE TABLE IF NOT EXISTS WorkOrderCompletion (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    WorkOrderNo VARCHAR(50) NOT NULL,
+    Batch INT NOT NULL,
+    BatchWeight DECIMAL(12,3) NOT NULL,
+    CreateTime DATETIME NOT NULL,
+    KEY IX_WorkOrderCompletion_Order (WorkOrderNo, Batch)
+);
+
+-- What the mixer reports for a batch, the plant's temperatures, and each machine's state.
+CREATE TABLE IF NOT EXISTS DataCollection (
+    ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    WorkOrderNo VARCHAR(50) NULL,
+    LineID INT NOT NULL DEFAULT 0,
+    Batch INT NOT NULL DEFAULT 0,
+    ProcessType VARCHAR(20) NULL,
+    MachineType INT NOT NULL DEFAULT 0,
+    AttributeID VARCHAR(50) NULL,
+    AttributeName VARCHAR(100) NULL,
+    AttributeValue VARCHAR(100) NULL,
+    DischargeTemp DECIMAL(12,3) NOT NULL DEFAULT 0,
+    CreateTime DATETIME NOT NULL,
+    KEY IX_DataCollection_Order (WorkOrderNo, Batch)
+);
+
+CREATE TABLE IF NOT EXISTS RubberTemperature (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    LineID INT NOT NULL DEFAULT 0,
+    MachineType INT NOT NULL DEFAULT 0,
+    AttributeID VARCHAR(50) NULL,
+    AttributeName VARCHAR(100) NULL,
+    AttributeValue VARCHAR(100) NULL,
+    CreateTime DATETIME NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS MachineState (
+    LineID INT NOT NULL,
+    MachineType INT NOT NULL,
+    AttributeID VARCHAR(50) NULL,
+    AttributeValue VARCHAR(100) NULL,
+    WorkOrderNo VARCHAR(50) NULL,
+    UpdateTime DATETIME NOT NULL,
+    PRIMARY KEY (LineID, MachineType)
+);
+
+-- Man hours: a crew's time on a batch; Minutes when the entry is closed.
+CREATE TABLE IF NOT EXISTS ManHours (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Corp VARCHAR(50) NULL,
+    MachineID INT NULL,
+    WorkOrderNo VARCHAR(50) NULL,
+    Batch INT NULL,
+    GroupID VARCHAR(50) NULL,
+    BeginTime DATETIME NULL,
+    EndTime DATETIME NULL,
+    Minutes INT NULL
+);
+
+-- Scale calibrations.
+CREATE TABLE IF NOT EXISTS AutoCalibrateScale (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    ScaleNo INT NOT NULL,
+    CalibrateType VARCHAR(20) NULL,
+    StandardWeight DECIMAL(12,3) NULL,
+    ActualWeight DECIMAL(12,3) NULL,
+    CalibrateState INT NOT NULL,
+    CalibrateTime DATETIME NOT NULL
+);
+
+-- Packing tasks of completed work orders; Uploaded once sent to the MES.
+CREATE TABLE IF NOT EXISTS PackingList (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    WorkOrderNo VARCHAR(50) NOT NULL,
+    PackingWeight DECIMAL(12,3) NOT NULL,
+    Uploaded TINYINT(1) NOT NULL DEFAULT 0,
+    CreateTime DATETIME NOT NULL,
+    UploadTime DATETIME NULL
+);

@@ -25,7 +25,16 @@ namespace FormSystem.DAL.AWS
             "AlarmLog",
             "StockLog",
             "MaterialBarcode",
-            "WorkOrder"
+            "WorkOrder",
+            "WorkOrderCompletion",
+            "WeighingRecord",
+            "RealTimeWeighingRecord",
+            "WeighingRecheckRecord",
+            "DataCollection",
+            "RubberTemperature",
+            "ManHours",
+            "AutoCalibrateScale",
+            "PackingList"
         };
 
         public D_Config()

@@ -294,14 +294,20 @@ namespace FormSystem.DAL.AWS
                 "WHERE WorkOrderNo = @WorkOrderNo", P("@FinishBatchNum", wom.FinishBatchNum), P("@FinishWeight", wom.FinishWeight), P("@WorkOrderNo", wom.WorkOrderNo));
         }
 
+        internal const string FinishBatchSql = "UPDATE WorkOrder SET FinishBatchNum = IFNULL(FinishBatchNum, 0) + 1, " +
+            "FinishWeight = IFNULL(FinishWeight, 0) + IFNULL(@Weight, 0), OrderState = @BatchUpdated, UpdateTime = NOW() WHERE WorkOrderNo = @WorkOrderNo";
+
+        internal static MySqlParameter[] FinishBatchParameters(string workOrderNo, decimal? weight)
+        {
+            return new[] { P("@Weight", weight), P("@BatchUpdated", BatchUpdated), P("@WorkOrderNo", workOrderNo) };
+        }
+
         /// <summary>
         /// Counts one more finished batch of the model's weight; the order is then ProBatchUpt.
         /// </summary>
         public bool UpdateWorkOrderFinishBatch(WorkOrderModel workOrderModel)
         {
-            return Execute("UPDATE WorkOrder SET FinishBatchNum = IFNULL(FinishBatchNum, 0) + 1, FinishWeight = IFNULL(FinishWeight, 0) + IFNULL(@Weight, 0), " +
-                "OrderState = @BatchUpdated, UpdateTime = NOW() WHERE WorkOrderNo = @WorkOrderNo",
-                P("@Weight", workOrderModel.FinishWeight), P("@BatchUpdated", BatchUpdated), P("@WorkOrderNo", workOrderModel.WorkOrderNo)) > 0;
+            return Execute(FinishBatchSql, FinishBatchParameters(workOrderModel.WorkOrderNo, workOrderModel.FinishWeight)) > 0;
         }
 
         /// <summary>
