@@ -472,3 +472,69 @@ CREATE TABLE IF NOT EXISTS PackingList (
     CreateTime DATETIME NOT NULL,
     UploadTime DATETIME NULL
 );
+
+-- What the mixer reports of its process: values (ProcessDataCollection), events
+-- (ProcessTypeRecord) and the Tekrema parameters, values and curves of each batch.
+CREATE TABLE IF NOT EXISTS ProcessDataCollection (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    WorkOrderNo VARCHAR(50) NOT NULL,
+    LineID INT NOT NULL DEFAULT 0,
+    Batch INT NOT NULL,
+    ProcessType INT NOT NULL DEFAULT 0,
+    MachineType INT NOT NULL DEFAULT 0,
+    AttributeID VARCHAR(50) NULL,
+    AttributeName VARCHAR(100) NULL,
+    AttributeValue VARCHAR(100) NULL,
+    CreateTime DATETIME NOT NULL,
+    KEY IX_ProcessDataCollection_Order (WorkOrderNo, Batch)
+);
+
+CREATE TABLE IF NOT EXISTS ProcessTypeRecord (
+    ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    WorkOrderNo VARCHAR(50) NOT NULL,
+    Batch INT NOT NULL,
+    ProcessType INT NOT NULL DEFAULT 0,
+    ProcessSN INT NOT NULL DEFAULT 0,
+    AttributeGroup VARCHAR(50) NULL,
+    AttributeID VARCHAR(50) NULL,
+    AttributeName VARCHAR(100) NULL,
+    AttributeValue VARCHAR(100) NULL,
+    AttributeTime DATETIME NOT NULL,
+    CreateTime DATETIME NOT NULL,
+    KEY IX_ProcessTypeRecord_Order (WorkOrderNo, Batch)
+);
+
+CREATE TABLE IF NOT EXISTS TRS_Parameter (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    WorkOrderNo VARCHAR(50) NOT NULL,
+    Batch INT NOT NULL,
+    ParamName VARCHAR(100) NULL,
+    ParamValue VARCHAR(100) NULL,
+    CreateTime DATETIME NOT NULL,
+    KEY IX_TRS_Parameter_Order (WorkOrderNo, Batch)
+);
+
+CREATE TABLE IF NOT EXISTS TRS_DataCollection (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    WorkOrderNo VARCHAR(50) NOT NULL,
+    Batch INT NOT NULL,
+    AttributeID VARCHAR(50) NULL,
+    AttributeValue VARCHAR(100) NULL,
+    CreateTime DATETIME NOT NULL,
+    KEY IX_TRS_DataCollection_Order (WorkOrderNo, Batch)
+);
+
+CREATE TABLE IF NOT EXISTS TRS_StepData (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    WorkOrderNo VARCHAR(50) NOT NULL,
+    Batch INT NOT NULL,
+    StepNo INT NOT NULL,
+    StepTime INT NOT NULL,
+    Temperature DECIMAL(12,3) NULL,
+    Power DECIMAL(12,3) NULL,
+    Energy DECIMAL(12,3) NULL,
+    RotateSpeed DECIMAL(12,3) NULL,
+    Pressure DECIMAL(12,3) NULL,
+    CreateTime DATETIME NOT NULL,
+    KEY IX_TRS_StepData_Order (WorkOrderNo, Batch)
+);

@@ -57,6 +57,15 @@ namespace FormSystem.DAL
             return texts;
         }
 
+        /// <summary>
+        /// The text of each entry of the process configuration (by its ID) in that language.
+        /// </summary>
+        public static Dictionary<int, string> ProcessTexts(string language)
+        {
+            Dictionary<string, string> texts = Texts(language);
+            return WordBank().Elements("ProcessConfig").Elements("Process").ToDictionary(p => (int)p.Attribute("ID"), p => TextOf(texts, (string)p.Attribute("WordCode")));
+        }
+
         private static string TextOf(Dictionary<string, string> texts, string code)
         {
             string text;

@@ -34,7 +34,12 @@ namespace FormSystem.DAL.AWS
             "RubberTemperature",
             "ManHours",
             "AutoCalibrateScale",
-            "PackingList"
+            "PackingList",
+            "ProcessDataCollection",
+            "ProcessTypeRecord",
+            "TRS_Parameter",
+            "TRS_DataCollection",
+            "TRS_StepData"
         };
 
         public D_Config()
