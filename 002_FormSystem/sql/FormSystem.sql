@@ -538,3 +538,31 @@ CREATE TABLE IF NOT EXISTS TRS_StepData (
     CreateTime DATETIME NOT NULL,
     KEY IX_TRS_StepData_Order (WorkOrderNo, Batch)
 );
+
+-- Crews, shift schemes and their shifts.
+CREATE TABLE IF NOT EXISTS WorkGroups (
+    GroupNo VARCHAR(50) NOT NULL PRIMARY KEY,
+    GroupName VARCHAR(100) NULL,
+    CreateTime DATETIME NULL
+);
+
+CREATE TABLE IF NOT EXISTS Shifts (
+    ShiftGuid VARCHAR(50) NOT NULL PRIMARY KEY,
+    ShiftNo VARCHAR(50) NOT NULL,
+    ShiftName VARCHAR(100) NULL,
+    IsDefault TINYINT(1) NOT NULL DEFAULT 0,
+    IsEffect TINYINT(1) NOT NULL DEFAULT 0,
+    CreateTime DATETIME NULL,
+    UNIQUE KEY UK_Shifts (ShiftNo)
+);
+
+CREATE TABLE IF NOT EXISTS ShiftEntry (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    ShiftGuid VARCHAR(50) NOT NULL,
+    EntryName VARCHAR(100) NULL,
+    GroupNo VARCHAR(50) NULL,
+    StartTime TIME NOT NULL,
+    EndTime TIME NOT NULL,
+    SN INT NOT NULL DEFAULT 0,
+    KEY IX_ShiftEntry_Shift (ShiftGuid)
+);

@@ -1,10 +1,5 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Data;
-using System.Windows.Forms;
 using FormSystem.Model;
-using FormSystem.Model.AWS;
 
 namespace FormSystem.DAL.AWS
 {
@@ -21,27 +16,30 @@ namespace FormSystem.DAL.AWS
 
         public void AddGroups(GroupsModel gm)
         {
-            throw new NotImplementedException();
+            Execute("INSERT INTO WorkGroups (GroupNo, GroupName, CreateTime) VALUES (@GroupNo, @GroupName, NOW())", P("@GroupNo", gm.GroupNo), P("@GroupName", gm.GroupName));
         }
 
+        /// <summary>
+        /// False once a shift or a man-hours record names the crew.
+        /// </summary>
         public bool CanBeDeleteGroups(string GroupNo)
         {
-            throw new NotImplementedException();
+            return !Exists("SELECT 1 FROM ShiftEntry WHERE GroupNo = @GroupNo UNION ALL SELECT 1 FROM ManHours WHERE GroupID = @GroupNo LIMIT 1", P("@GroupNo", GroupNo));
         }
 
         public void DeleteGroups(string GroupNo)
         {
-            throw new NotImplementedException();
+            Execute("DELETE FROM WorkGroups WHERE GroupNo = @GroupNo", P("@GroupNo", GroupNo));
         }
 
         public DataTable GetGroups()
         {
-            throw new NotImplementedException();
+            return Query("SELECT GroupNo, GroupName, CreateTime FROM WorkGroups ORDER BY GroupNo");
         }
 
         public bool isGroupExisting(string GroupNo)
         {
-            throw new NotImplementedException();
+            return Exists("SELECT 1 FROM WorkGroups WHERE GroupNo = @GroupNo", P("@GroupNo", GroupNo));
         }
     }
 }
