@@ -1,15 +1,21 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Data;
-using System.Windows.Forms;
 using FormSystem.Model;
-using FormSystem.Model.AWS;
+using MySqlConnector;
 
 namespace FormSystem.DAL.Forms
 {
     public class D_Rpt_DischargeComplete : DalBase
     {
+        /// <summary>
+        /// The finished batches of the model's filters.
+        /// </summary>
+        private const string RecordSql = " FROM WorkOrderCompletion c LEFT JOIN WorkOrder w ON w.WorkOrderNo = c.WorkOrderNo LEFT JOIN Formula f ON f.GUID = w.FormulaGUID " +
+            "WHERE (@WorkOrderNo = '' OR c.WorkOrderNo = @WorkOrderNo) AND (@FormulaCode = '' OR f.FormulaCode = @FormulaCode) " +
+            "AND (@DateFrom IS NULL OR c.CreateTime >= @DateFrom) AND (@DateTo IS NULL OR c.CreateTime <= @DateTo)";
+
+        private const string ColumnsSql = "SELECT c.id, c.WorkOrderNo, f.FormulaCode, f.FormulaName, c.Batch, c.BatchWeight, c.CreateTime";
+
         public D_Rpt_DischargeComplete()
         {
         }
@@ -19,19 +25,28 @@ namespace FormSystem.DAL.Forms
         {
         }
 
-        public DataTable GetDischargeCompleteRecord(DischargeCompleteRecordModel model)
+        private static MySqlParameter[] Filters(DischargeCompleteRecordModel model)
         {
-            throw new NotImplementedException();
-        }
-
-        public DataTable GetDischargeCompleteRecordByPage(DischargeCompleteRecordModel model)
-        {
-            throw new NotImplementedException();
+            return new[] { P("@WorkOrderNo", model.WorkOrderNo ?? ""), P("@FormulaCode", model.FormulaCode ?? ""), P("@DateFrom", model.DateFrom), P("@DateTo", model.DateTo),
+                P("@Offset", Math.Max(model.PageIndex - 1, 0) * model.PageSize), P("@PageSize", model.PageSize) };
         }
 
         public int GetDischargeCompleteRecordTotalCount(DischargeCompleteRecordModel model)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(Scalar("SELECT COUNT(*)" + RecordSql, Filters(model)));
+        }
+
+        /// <summary>
+        /// The model's page of the filtered rows.
+        /// </summary>
+        public DataTable GetDischargeCompleteRecordByPage(DischargeCompleteRecordModel model)
+        {
+            return Query(ColumnsSql + RecordSql + " ORDER BY c.CreateTime, c.id LIMIT @PageSize OFFSET @Offset", Filters(model));
+        }
+
+        public DataTable GetDischargeCompleteRecord(DischargeCompleteRecordModel model)
+        {
+            return Query(ColumnsSql + RecordSql + " ORDER BY c.CreateTime, c.id", Filters(model));
         }
     }
 }

@@ -1,10 +1,5 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Data;
-using System.Windows.Forms;
-using FormSystem.Model;
-using FormSystem.Model.AWS;
 
 namespace FormSystem.DAL.Forms
 {
@@ -19,9 +14,15 @@ namespace FormSystem.DAL.Forms
         {
         }
 
+        /// <summary>
+        /// What each recipe made between the times: its orders, batches and weight.
+        /// </summary>
         public DataTable GetProductionStatistics(DateTime FromTime, DateTime ToTime)
         {
-            throw new NotImplementedException();
+            return Query("SELECT f.FormulaCode, MAX(f.FormulaName) AS FormulaName, COUNT(DISTINCT c.WorkOrderNo) AS WorkOrders, COUNT(*) AS Batches, " +
+                "SUM(c.BatchWeight) AS Weight FROM WorkOrderCompletion c LEFT JOIN WorkOrder w ON w.WorkOrderNo = c.WorkOrderNo " +
+                "LEFT JOIN Formula f ON f.GUID = w.FormulaGUID WHERE c.CreateTime BETWEEN @FromTime AND @ToTime GROUP BY f.FormulaCode ORDER BY f.FormulaCode",
+                P("@FromTime", FromTime), P("@ToTime", ToTime));
         }
     }
 }
