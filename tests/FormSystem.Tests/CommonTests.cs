@@ -61,6 +61,42 @@ namespace FormSystem.Tests
         }
 
         [Fact]
+        public void DataGridviewShowToExcel_WritesHeadersAndRowsAndRefusesAnEmptyGrid()
+        {
+            B_Common common = new B_Common(Db.ConnectionString);
+            using (DataGridView dgv = new DataGridView())
+            {
+                // The cell templates carry the value types: Mono's cells do not fall back to their
+                // column's ValueType.
+                DataGridViewTextBoxColumn code = new DataGridViewTextBoxColumn { Name = "Code", HeaderText = "Code" };
+                code.CellTemplate.ValueType = typeof(string);
+                DataGridViewTextBoxColumn weight = new DataGridViewTextBoxColumn { Name = "Weight", HeaderText = "Weight (kg)" };
+                weight.CellTemplate.ValueType = typeof(decimal);
+                dgv.Columns.AddRange(code, weight);
+                dgv.Rows.Add("0012", 1.5m);
+                dgv.Rows.Add("A", 2m);
+                dgv.Rows.Add("B", null);
+
+                Assert.True(common.DataGridviewShowToExcel(dgv, false));
+
+                Microsoft.Office.Interop.Excel.Application excel = Microsoft.Office.Interop.Excel.Application.Applications.Last();
+                Assert.False(excel.Visible);
+                Assert.Equal(new object[] { "Code", "Weight (kg)" }, new[] { excel.Cells[1, 1], excel.Cells[1, 2] });
+                Assert.Equal(new object[] { "'0012", "1.5", "'A", "2", "'B", "" },
+                    new[] { excel.Cells[2, 1], excel.Cells[2, 2], excel.Cells[3, 1], excel.Cells[3, 2], excel.Cells[4, 1], excel.Cells[4, 2] });
+                Assert.Null(excel.Cells[5, 1]);
+            }
+
+            int made = Microsoft.Office.Interop.Excel.Application.Applications.Count;
+            using (DataGridView empty = new DataGridView { AllowUserToAddRows = false })
+            {
+                empty.Columns.Add("Code", "Code");
+                Assert.False(common.DataGridviewShowToExcel(empty, true));
+            }
+            Assert.Equal(made, Microsoft.Office.Interop.Excel.Application.Applications.Count);
+        }
+
+        [Fact]
         public void TestDBConn_OpensTheConfiguredConnection()
         {
             new FormSystem.BLL.B_MainForm().TestDBConn();

@@ -33,8 +33,53 @@ namespace FormSystem.BLL
             d_Common = new D_Common(string.Format(connstring, DBIP, 15));
         }
 
+        /// <summary>
+        /// Returns false only for an empty grid. On any other path it returns true after filling a
+        /// new Excel workbook. The workbook is never saved or closed here, so the caller or the
+        /// user owns it.
+        /// </summary>
         public bool DataGridviewShowToExcel(DataGridView dgv, bool isShowExcle)
         {
+            //导出到Excel 
+            if (dgv.Rows.Count == 0)
+                return false;
+            ///建立Excel对象   
+            Microsoft.Office.Interop.Excel.Application excel = new Microsoft.Office.Interop.Excel.Application();
+            // A workbook must exist before Cells can be written. Without it the writes below have
+            // no active sheet to target.
+            excel.Application.Workbooks.Add(true);
+            //excel.Visible是设置启动EXCEL是否可视,False为不可视,True为可视   
+            excel.Visible = isShowExcle;
+            // Header text goes in row 1, and Excel columns are 1-based. For example, grid column 0
+            // goes to Excel cell [1,1].
+            for (int i = 0; i < dgv.ColumnCount; i++)
+            {
+                //将DataGridView1的列标题导入到EXCEL表格第一行第i+1列 
+                excel.Cells[1, i + 1] = dgv.Columns[i].HeaderText;
+            }
+            // The loop stops before the last grid row, so that row is never exported. Data row i
+            // goes to Excel row i+2, below the header. For example, grid row 0 goes to Excel row
+            // 2.
+            for (int i = 0; i < dgv.RowCount - 1; i++)
+            {
+                for (int j = 0; j < dgv.ColumnCount; j++)
+                {
+                    // The check uses the cell's declared ValueType, not the runtime type of its
+                    // value.
+                    if (dgv[j, i].ValueType == typeof(string))
+                    {
+                        // The leading apostrophe makes Excel keep the text as entered. Codes such
+                        // as "0012" keep their leading zeros instead of becoming numbers.
+                        excel.Cells[i + 2, j + 1] = "'" + Convert.ToString(dgv[j, i].Value);
+                    }
+                    else
+                    {
+                        // Non-string values are written as text and left for Excel to interpret. A
+                        // null value becomes an empty string.
+                        excel.Cells[i + 2, j + 1] = Convert.ToString(dgv[j, i].Value);
+                    }
+                }
+            }
             return true;
         }
 
