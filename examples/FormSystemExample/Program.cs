@@ -33,8 +33,9 @@ namespace FormSystemExample
 
             Mtd.UserName = "example";
             appConfig.AddOperationLog(new OperationLog { Operator = Mtd.UserName, OperatingForm = "W1236", OperatingType = "W1238", OperatingTime = DateTime.Now, Field = "W0030", NewValue = "EXAMPLE" });
+            B_WordBank wordBank = new B_WordBank();
             foreach (DataRow r in appConfig.getOperationType().Rows)
-                Console.WriteLine("Logged operation type: " + r["OperatingType"]);
+                Console.WriteLine("Logged operation type: {0} ({1})", r["OperatingType"], wordBank.GetLanguageTextByWordCode(r["OperatingType"].ToString()));
         }
     }
 }
