@@ -125,7 +125,7 @@ namespace FormSystem.Tests
             NewBucket(part);
             DataRow qty = tanks.GetTanksAndQty().Select("MaterialNo = '" + part + "'")[0];
             Assert.Equal(2L, Convert.ToInt64(qty["BucketCount"]));
-            Assert.Equal(4m, (decimal)qty["Qty"]);
+            Assert.Equal(4m, (decimal)qty["Stock"]);
         }
 
         [Fact]

@@ -81,6 +81,14 @@ namespace FormSystem.DAL
             DataTable dt = Query("SELECT id, WorkOrderNo, Batch, AlarmGroup, AlarmCode, AlarmTime FROM AlarmLog " +
                 "WHERE AlarmTime BETWEEN @DateFrom AND @DateTo AND (@AlarmGroup = '' OR AlarmGroup = @AlarmGroup) ORDER BY AlarmTime, id",
                 P("@DateFrom", DateFrom), P("@DateTo", DateTo), P("@AlarmGroup", AlarmGroup ?? ""));
+            return AddAlarmTexts(dt);
+        }
+
+        /// <summary>
+        /// Adds to alarm rows the column AlarmText: each AlarmCode's text in the language in use.
+        /// </summary>
+        internal static DataTable AddAlarmTexts(DataTable dt)
+        {
             Dictionary<string, string> texts = Texts(LanguageInUse);
             dt.Columns.Add("AlarmText");
             foreach (DataRow dr in dt.Rows)

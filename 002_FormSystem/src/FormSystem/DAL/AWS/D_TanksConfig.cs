@@ -75,12 +75,11 @@ namespace FormSystem.DAL.AWS
         }
 
         /// <summary>
-        /// The stock of each material across its buckets.
+        /// The stock of each material across its buckets (GetMaterialQty's "Materials" table).
         /// </summary>
         public DataTable GetTanksAndQty()
         {
-            return Query("SELECT b.MaterialNo, MAX(p.PartName) AS PartName, COUNT(*) AS BucketCount, SUM(b.Stock) AS Qty FROM Buckets b " +
-                "LEFT JOIN Parts p ON p.PartNo = b.MaterialNo WHERE b.MaterialNo IS NOT NULL GROUP BY b.MaterialNo ORDER BY b.MaterialNo");
+            return new D_MaterialAndTanks(ConnectionString).GetMaterialQty(new BucketsModel()).Tables["Materials"];
         }
 
         /// <summary>

@@ -83,14 +83,7 @@ namespace FormSystem.DAL.Forms
         {
             DataTable dt = Query("SELECT id, WorkOrderNo, Batch, AlarmGroup, AlarmCode, AlarmTime FROM AlarmLog WHERE WorkOrderNo = @WorkOrderNo " +
                 "AND (@Batch IS NULL OR Batch = @Batch) ORDER BY AlarmTime, id", P("@WorkOrderNo", workOrderNo), P("@Batch", batch));
-            Dictionary<string, string> texts = D_WordBank_XML.Texts(D_WordBank_XML.LanguageInUse);
-            dt.Columns.Add("AlarmText");
-            foreach (DataRow dr in dt.Rows)
-            {
-                string text;
-                dr["AlarmText"] = texts.TryGetValue(dr["AlarmCode"].ToString(), out text) ? text : "";
-            }
-            return Labelled(dt);
+            return Labelled(D_WordBank_XML.AddAlarmTexts(dt));
         }
 
         public DataTable GetAlarm(string pWorkOrderNo, int pBatch)
