@@ -46,6 +46,25 @@ namespace FormSystem.Tests
             return NewBucket(materialNo, out bucketNo);
         }
 
+        /// <summary>
+        /// A new channel of the machine and type fed from the bucket, added through the grid's
+        /// table; its number.
+        /// </summary>
+        public static int NewChannel(int machineID, int channelType, int bucketID)
+        {
+            B_TanksConfig t = new B_TanksConfig(Db.ConnectionString);
+            DataTable dt = t.GetChannels();
+            int channelNo = new Random().Next(1000, 1000000);
+            DataRow channel = dt.NewRow();
+            channel["MachineID"] = machineID;
+            channel["ChannelType"] = channelType;
+            channel["ChannelNo"] = channelNo;
+            channel["BucketID"] = bucketID;
+            dt.Rows.Add(channel);
+            t.SaveChannels(dt, null);
+            return channelNo;
+        }
+
         public static decimal Stock(int bucketID)
         {
             return (decimal)new B_BucketStockAdjust(Db.ConnectionString).GetBucketStock().Select("id = " + bucketID)[0]["Stock"];
@@ -103,15 +122,7 @@ namespace FormSystem.Tests
         {
             string part = NewPart();
             int bucket = NewBucket(part);
-            DataTable dt = tanks.GetChannels();
-            int channelNo = new Random().Next(1000, 100000);
-            DataRow channel = dt.NewRow();
-            channel["MachineID"] = 2;
-            channel["ChannelType"] = 1;
-            channel["ChannelNo"] = channelNo;
-            channel["BucketID"] = bucket;
-            dt.Rows.Add(channel);
-            tanks.SaveChannels(dt, null);
+            int channelNo = NewChannel(2, 1, bucket);
 
             DataSet ds = tanks.GetMachineChannels(2);
             Assert.Equal("GM2", ds.Tables["Machine"].Rows[0]["MachineCode"]);

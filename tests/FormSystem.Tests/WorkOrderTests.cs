@@ -192,16 +192,7 @@ namespace FormSystem.Tests
             main.UpdateWorkingParameter(new List<FormulaEntryModel> { new FormulaEntryModel { id = entry, Speed1 = 70, DropDiff = 0.1m, Tolerance = 0.02m, Inch = 150 } });
             Assert.Equal(70m, (decimal)main.GetWorkingParameter(no).Rows[0]["Speed1"]);
 
-            B_TanksConfig tanks = new B_TanksConfig(Db.ConnectionString);
-            DataTable channels = tanks.GetChannels();
-            int channelNo = new Random().Next(100000, 1000000);
-            DataRow channel = channels.NewRow();
-            channel["MachineID"] = 1;
-            channel["ChannelType"] = 3;
-            channel["ChannelNo"] = channelNo;
-            channel["BucketID"] = bucket;
-            channels.Rows.Add(channel);
-            tanks.SaveChannels(channels, null);
+            int channelNo = MaterialTests.NewChannel(1, 3, bucket);
             Assert.Equal(part, main.GetBucketNoForManualMode(3, channelNo).Rows[0]["MaterialNo"]);
 
             string group = Db.Unique("G");
