@@ -66,16 +66,19 @@ namespace FormSystem.Tests
         {
             string part = MaterialTests.NewPart();
             string known = NewBarcode(part);
-            string fresh = Db.Unique("BC"), expired = Db.Unique("BC");
+            string fresh = Db.Unique("BC"), expired = Db.Unique("BC"), lastDay = Db.Unique("BC");
             DataTable dt = ImportTable(false);
             dt.Rows.Add(fresh, part, "12.5", DateTime.Today.AddDays(10));
             dt.Rows.Add(known, part, "1", DateTime.Today.AddDays(10));
             dt.Rows.Add(Db.Unique("BC"), "NoSuchMaterial", "1", DateTime.Today.AddDays(10));
             dt.Rows.Add(expired, part, "1", DateTime.Today.AddDays(-1));
+            dt.Rows.Add(lastDay, part, "1", DateTime.Today);
 
+            // Expired as scanning sees it: an expiration time of today at 00:00 has passed.
             Assert.Equal(1, barcodes.ImportBarcode(dt, true));
             Assert.False(barcodes.IsBarcodeExsiting(new MaterialBarcodeModel { Barcode = expired }));
-            Assert.Equal(1, barcodes.ImportBarcode(dt, false));
+            Assert.False(barcodes.IsBarcodeExsiting(new MaterialBarcodeModel { Barcode = lastDay }));
+            Assert.Equal(2, barcodes.ImportBarcode(dt, false));
             Assert.True(barcodes.IsBarcodeExsiting(new MaterialBarcodeModel { Barcode = expired }));
 
             DataTable small = ImportTable(true);

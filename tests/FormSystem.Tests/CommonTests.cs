@@ -85,6 +85,13 @@ namespace FormSystem.Tests
                 Assert.Equal(new object[] { "'0012", "1.5", "'A", "2", "'B", "" },
                     new[] { excel.Cells[2, 1], excel.Cells[2, 2], excel.Cells[3, 1], excel.Cells[3, 2], excel.Cells[4, 1], excel.Cells[4, 2] });
                 Assert.Null(excel.Cells[5, 1]);
+
+                // Without the new-row placeholder, the last grid row is a real row.
+                dgv.AllowUserToAddRows = false;
+                Assert.True(common.DataGridviewShowToExcel(dgv, false));
+                excel = Microsoft.Office.Interop.Excel.Application.Applications.Last();
+                Assert.Equal("'B", excel.Cells[4, 1]);
+                Assert.Null(excel.Cells[5, 1]);
             }
 
             int made = Microsoft.Office.Interop.Excel.Application.Applications.Count;

@@ -57,7 +57,8 @@ namespace FormSystem.Tests
         public void Find_GivesOrdersByFiltersRecipeAndLine()
         {
             string part = MaterialTests.NewPart();
-            FormulaModel fm = FormulaTests.NewFormula(part, MaterialTests.NewPart());
+            FormulaModel fm = FormulaTests.NewFormula(MaterialTests.NewPart(), MaterialTests.NewPart());
+            new B_Formula(Db.ConnectionString).AddFormulaEntry(new FormulaEntryModel { MFormulaGUID = fm.GUID, MaterialNo = part, MaterialWeight = 1, StepNo = 0 });
             string line = Db.Unique("L"), product = Db.Unique("PRD");
             string no = Db.Unique("WO");
             orders.AddWorkOrder(new WorkOrderModel { WorkOrderNo = no, FormulaGUID = fm.GUID, LineID = line, ProductNo = product, TargetBatchNum = 4 });
@@ -74,7 +75,7 @@ namespace FormSystem.Tests
             Assert.Equal(no, orders.GetWorkOrder(lines).Tables[line].Rows[0]["WorkOrderNo"]);
             Assert.Empty(orders.GetWorkOrder(lines).Tables[lines[1]].Rows);
             Assert.Equal(4, Convert.ToInt32(orders.GetWorkOrderEach(lines).Tables[line].Rows[0]["TargetBatchNum"]));
-            Assert.Equal(2, orders.GetWorkOrderDetail(lines).Tables[line].Rows.Count);
+            Assert.Equal(new[] { 0, 1, 2 }, orders.GetWorkOrderDetail(lines).Tables[line].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["StepNo"])));
             Assert.Equal(fm.FormulaCode, orders.GetUpdateWorkOrderEach(no).Tables[0].Rows[0]["FormulaCode"]);
             Assert.Equal(part, orders.GetUpdateFormulaDetail(no).Tables[0].Rows[0]["MaterialNo"]);
 

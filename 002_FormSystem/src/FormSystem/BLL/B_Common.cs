@@ -57,11 +57,12 @@ namespace FormSystem.BLL
                 //将DataGridView1的列标题导入到EXCEL表格第一行第i+1列 
                 excel.Cells[1, i + 1] = dgv.Columns[i].HeaderText;
             }
-            // The loop stops before the last grid row, so that row is never exported. Data row i
-            // goes to Excel row i+2, below the header. For example, grid row 0 goes to Excel row
-            // 2.
-            for (int i = 0; i < dgv.RowCount - 1; i++)
+            // Every row but the grid's blank new-row placeholder is exported. Data row i goes to
+            // Excel row i+2, below the header. For example, grid row 0 goes to Excel row 2.
+            for (int i = 0; i < dgv.RowCount; i++)
             {
+                if (dgv.Rows[i].IsNewRow)
+                    continue;
                 for (int j = 0; j < dgv.ColumnCount; j++)
                 {
                     // The check uses the cell's declared ValueType, not the runtime type of its

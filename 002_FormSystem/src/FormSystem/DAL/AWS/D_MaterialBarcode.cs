@@ -138,7 +138,7 @@ namespace FormSystem.DAL.AWS
                         WorkOrderNo = smallMaterial ? dr["WorkOrderNo"].ToString() : null,
                         MaterialIssueNo = smallMaterial ? dr["MaterialIssueNo"].ToString() : null
                     };
-                    if (NeedCheckExpirationDate && mbm.ExpirationDate < DateTime.Today)
+                    if (NeedCheckExpirationDate && mbm.ExpirationDate < DateTime.Now)
                         continue;
                     taken += execute(ImportSql, Values(mbm));
                 }

@@ -154,14 +154,20 @@ namespace FormSystem.DAL.AWS
         }
 
         /// <summary>
-        /// One table per line, named after it: the line's orders not ended, in queue order.
+        /// Within each order, the detail rows in step order.
         /// </summary>
-        private DataSet PerLine(string sql, string[] lines)
+        private const string DetailOrder = ", e.StepNo, e.id";
+
+        /// <summary>
+        /// One table per line, named after it: the line's orders not ended, in queue order, then
+        /// in the order thenBy adds.
+        /// </summary>
+        private DataSet PerLine(string sql, string[] lines, string thenBy = "")
         {
             DataSet ds = new DataSet();
             foreach (string line in lines)
             {
-                DataTable dt = Query(sql + " WHERE w.LineID = @LineID AND w.OrderState <> @Ended ORDER BY w.SortID, w.id", P("@LineID", line), P("@Ended", Ended));
+                DataTable dt = Query(sql + " WHERE w.LineID = @LineID AND w.OrderState <> @Ended ORDER BY w.SortID, w.id" + thenBy, P("@LineID", line), P("@Ended", Ended));
                 dt.TableName = line;
                 ds.Tables.Add(dt);
             }
@@ -169,11 +175,11 @@ namespace FormSystem.DAL.AWS
         }
 
         /// <summary>
-        /// The one order, as a DataSet of one table.
+        /// The one order, as a DataSet of one table, in the order thenBy adds.
         /// </summary>
-        private DataSet OneOrder(string sql, string workOrderNo)
+        private DataSet OneOrder(string sql, string workOrderNo, string thenBy = "")
         {
-            return QuerySet(sql + " WHERE w.WorkOrderNo = @WorkOrderNo", P("@WorkOrderNo", workOrderNo));
+            return QuerySet(sql + " WHERE w.WorkOrderNo = @WorkOrderNo ORDER BY w.id" + thenBy, P("@WorkOrderNo", workOrderNo));
         }
 
         public DataSet GetWorkOrder(string[] LineNo)
@@ -188,7 +194,7 @@ namespace FormSystem.DAL.AWS
 
         public DataSet GetWorkOrderDetail(string[] LineNo)
         {
-            return PerLine(DetailSql, LineNo);
+            return PerLine(DetailSql, LineNo, DetailOrder);
         }
 
         public DataSet GetUpdateWorkOrder(string strWorkOrderNo)
@@ -203,7 +209,7 @@ namespace FormSystem.DAL.AWS
 
         public DataSet GetUpdateFormulaDetail(string strWorkOrderNo)
         {
-            return OneOrder(DetailSql, strWorkOrderNo);
+            return OneOrder(DetailSql, strWorkOrderNo, DetailOrder);
         }
 
         #endregion
