@@ -1,8 +1,8 @@
 // STAND-IN for Microsoft.Office.Interop.Excel: Excel is a host program that can't run here.
 // Only what B_Common.DataGridviewShowToExcel calls is here: an Application, its Workbooks.Add,
-// Visible and Cells[row, col] of the active workbook. Nothing is shown or saved: the cells are
-// kept in memory, and Application.Applications lists every Application made, so that a test
-// can read back what was written.
+// Visible, DisplayAlerts, Quit and Cells[row, col] of the active workbook. Nothing is shown or
+// saved: the cells are kept in memory, and Application.Applications lists every Application
+// running, so that a test can read back what was written.
 using System;
 using System.Collections.Generic;
 
@@ -32,6 +32,22 @@ namespace Microsoft.Office.Interop.Excel
         public bool Visible { get; set; }
 
         /// <summary>
+        /// Whether Quit asks to save the workbooks first; it is on until set off.
+        /// </summary>
+        public bool DisplayAlerts { get; set; } = true;
+
+        /// <summary>
+        /// Ends the application. Nothing is ever saved here, so with alerts on and a workbook open
+        /// Quit waits on the save prompt and the application keeps running.
+        /// </summary>
+        public void Quit()
+        {
+            if (DisplayAlerts && workbooks.Count > 0)
+                return;
+            Application.Applications.Remove(Application);
+        }
+
+        /// <summary>
         /// The cells of the active (last added) workbook; without one there is no sheet to write.
         /// </summary>
         public Range Cells
@@ -50,7 +66,7 @@ namespace Microsoft.Office.Interop.Excel
         private static readonly List<Application> applications = new List<Application>();
 
         /// <summary>
-        /// Every Application made, oldest first.
+        /// Every Application made and not quit, oldest first.
         /// </summary>
         public static IList<Application> Applications
         {

@@ -77,10 +77,10 @@ namespace FormSystem.Tests
                 dgv.Rows.Add("A", 2m);
                 dgv.Rows.Add("B", null);
 
-                Assert.True(common.DataGridviewShowToExcel(dgv, false));
+                Assert.True(common.DataGridviewShowToExcel(dgv, true));
 
                 Microsoft.Office.Interop.Excel.Application excel = Microsoft.Office.Interop.Excel.Application.Applications.Last();
-                Assert.False(excel.Visible);
+                Assert.True(excel.Visible);
                 Assert.Equal(new object[] { "Code", "Weight (kg)" }, new[] { excel.Cells[1, 1], excel.Cells[1, 2] });
                 Assert.Equal(new object[] { "'0012", "1.5", "'A", "2", "'B", "" },
                     new[] { excel.Cells[2, 1], excel.Cells[2, 2], excel.Cells[3, 1], excel.Cells[3, 2], excel.Cells[4, 1], excel.Cells[4, 2] });
@@ -88,10 +88,15 @@ namespace FormSystem.Tests
 
                 // Without the new-row placeholder, the last grid row is a real row.
                 dgv.AllowUserToAddRows = false;
-                Assert.True(common.DataGridviewShowToExcel(dgv, false));
+                Assert.True(common.DataGridviewShowToExcel(dgv, true));
                 excel = Microsoft.Office.Interop.Excel.Application.Applications.Last();
                 Assert.Equal("'B", excel.Cells[4, 1]);
                 Assert.Null(excel.Cells[5, 1]);
+
+                // A hidden export leaves no Excel running.
+                int running = Microsoft.Office.Interop.Excel.Application.Applications.Count;
+                Assert.True(common.DataGridviewShowToExcel(dgv, false));
+                Assert.Equal(running, Microsoft.Office.Interop.Excel.Application.Applications.Count);
             }
 
             int made = Microsoft.Office.Interop.Excel.Application.Applications.Count;

@@ -185,25 +185,29 @@ namespace FormSystem.Tests
             MaterialTests.NewBucket(a);
             MaterialTests.NewBucket(b);
             FormulaModel known = NewFormula(a);
-            string fresh = Db.Unique("F"), rejected = Db.Unique("F");
+            string fresh = Db.Unique("F"), rejected = Db.Unique("F"), twice = Db.Unique("F");
             Mtd.UserName = Db.Unique("op");
 
             int count = formula.ImportFormula(ImportTable(
                 new object[] { fresh, "Fresh", a, "1.25", "1" },
                 new object[] { fresh, "Fresh", b, "2", "2" },
                 new object[] { known.FormulaCode, "Renamed", b, "3", "1" },
-                new object[] { rejected, "Rejected", "NoSuchMaterial", "1", "1" }));
+                new object[] { rejected, "Rejected", "NoSuchMaterial", "1", "1" },
+                new object[] { twice, "First", a, "3", "1" },
+                new object[] { twice, "Second", b, "3", "2" }));
 
-            Assert.Equal(2, count);
+            Assert.Equal(3, count);
             DataTable all = formula.GetFormula();
             DataRow added = all.Select("FormulaCode = '" + fresh + "'")[0];
             Assert.Equal(new[] { a, b }, Column(formula.GetFormulaEntryParam(new FormulaEntryModel { MFormulaGUID = added["GUID"].ToString() }), "MaterialNo"));
             Assert.Equal("Renamed", all.Select("GUID = '" + known.GUID + "'")[0]["FormulaName"]);
             Assert.Equal(new[] { b }, Column(formula.GetFormulaEntryParam(new FormulaEntryModel { MFormulaGUID = known.GUID }), "MaterialNo"));
             Assert.Empty(all.Select("FormulaCode = '" + rejected + "'"));
+            Assert.Equal("First", all.Select("FormulaCode = '" + twice + "'").Single()["FormulaName"]);
             MySqlParameter op = new MySqlParameter("@op", Mtd.UserName);
-            Assert.Equal(8L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM OperationLog WHERE Operator = @op", op)));
-            Assert.Equal(fresh, Db.Scalar("SELECT NewValue FROM OperationLog WHERE Operator = @op AND Field = 'W0030'", new MySqlParameter("@op", Mtd.UserName)));
+            Assert.Equal(16L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM OperationLog WHERE Operator = @op", op)));
+            Assert.Equal(string.Join(",", new[] { fresh, twice }.OrderBy(c => c, StringComparer.Ordinal)),
+                Db.Scalar("SELECT GROUP_CONCAT(NewValue ORDER BY NewValue) FROM OperationLog WHERE Operator = @op AND Field = 'W0030'", new MySqlParameter("@op", Mtd.UserName)));
             Assert.Equal("1250.00", Db.Scalar("SELECT MIN(NewValue) FROM OperationLog WHERE Operator = @op AND Field = 'W0037'", new MySqlParameter("@op", Mtd.UserName)));
         }
 

@@ -40,8 +40,8 @@ namespace AutoScale.BLL
         }
         /// <summary>
         /// Returns false only for an empty grid. On any other path it returns true after filling a
-        /// new Excel workbook. The workbook is never saved or closed here, so the caller or the
-        /// user owns it.
+        /// new Excel workbook. The workbook is never saved here. A shown one is left to the user;
+        /// a hidden one, which the user can neither see nor close, is closed with its Excel.
         /// </summary>
         public bool DataGridviewShowToExcel(DataGridView dgv, bool isShowExcle)
         {
@@ -62,11 +62,12 @@ namespace AutoScale.BLL
                 //将DataGridView1的列标题导入到EXCEL表格第一行第i+1列 
                 excel.Cells[1, i + 1] = dgv.Columns[i].HeaderText;
             }
-            // The loop stops before the last grid row, so that row is never exported. Data row i
-            // goes to Excel row i+2, below the header. For example, grid row 0 goes to Excel row
-            // 2.
-            for (int i = 0; i < dgv.RowCount - 1; i++)
+            // Every row but the grid's blank new-row placeholder is exported. Data row i goes to
+            // Excel row i+2, below the header. For example, grid row 0 goes to Excel row 2.
+            for (int i = 0; i < dgv.RowCount; i++)
             {
+                if (dgv.Rows[i].IsNewRow)
+                    continue;
                 for (int j = 0; j < dgv.ColumnCount; j++)
                 {
                     // The check uses the cell's declared ValueType, not the runtime type of its
@@ -84,6 +85,11 @@ namespace AutoScale.BLL
                         excel.Cells[i + 2, j + 1] = Convert.ToString(dgv[j, i].Value);
                     }
                 }
+            }
+            if (!isShowExcle)
+            {
+                excel.DisplayAlerts = false;
+                excel.Quit();
             }
             return true;
         }

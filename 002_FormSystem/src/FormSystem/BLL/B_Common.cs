@@ -35,8 +35,8 @@ namespace FormSystem.BLL
 
         /// <summary>
         /// Returns false only for an empty grid. On any other path it returns true after filling a
-        /// new Excel workbook. The workbook is never saved or closed here, so the caller or the
-        /// user owns it.
+        /// new Excel workbook. The workbook is never saved here. A shown one is left to the user;
+        /// a hidden one, which the user can neither see nor close, is closed with its Excel.
         /// </summary>
         public bool DataGridviewShowToExcel(DataGridView dgv, bool isShowExcle)
         {
@@ -80,6 +80,11 @@ namespace FormSystem.BLL
                         excel.Cells[i + 2, j + 1] = Convert.ToString(dgv[j, i].Value);
                     }
                 }
+            }
+            if (!isShowExcle)
+            {
+                excel.DisplayAlerts = false;
+                excel.Quit();
             }
             return true;
         }

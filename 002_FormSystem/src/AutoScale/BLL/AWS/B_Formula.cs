@@ -255,9 +255,10 @@ namespace AutoScale.BLL.AWS
 
                 DataTable dtFormulaEntry = new DataTable();
                 DataView dv = new DataView(dt);
-                // Distinct (code, name) pairs. The same code under two names yields two titles,
-                // and that code is then processed twice.
+                // Distinct (code, name) pairs. The same code under two names yields two titles;
+                // only the first is processed, with that name and every row of its code.
                 DataTable dtFormulaTitles = dv.ToTable(true, strFormulaCode, strFormulaName);
+                HashSet<string> handledCodes = new HashSet<string>();
                 int rowCount = 0;
 
                 foreach (DataRow dr in dtFormulaTitles.Rows)
@@ -267,6 +268,10 @@ namespace AutoScale.BLL.AWS
 
                     // Rows with a blank recipe code are ignored instead of rejecting the import.
                     if (string.IsNullOrWhiteSpace(strCurrentFormulaCode))
+                    {
+                        continue;
+                    }
+                    if (!handledCodes.Add(strCurrentFormulaCode))
                     {
                         continue;
                     }
@@ -304,7 +309,7 @@ namespace AutoScale.BLL.AWS
                     }
 
                     // Existing recipes are matched by code against the snapshot taken before the
-                    // loop, so a code added earlier in this same import is not seen here.
+                    // loop; each code is handled once, so none added by this import is needed.
                     DataRow[] rowsFormula = dtFormula.Select(string.Format("FormulaCode='{0}'", fm.FormulaCode.Replace("'", "''")));
 
                     if (rowsFormula.Count() == 0) //如果配方不存在，则新建

@@ -284,8 +284,8 @@ namespace FormSystem.BLL.AWS
                 // skip.
                 DataTable dtMaterials = d_MaterialAndTanks.GetMaterials(new List<string>() { "2", "5" }); //存在的原材料和胶皮标签
                 // Recipes existing before the import starts. A new code decides between add and
-                // update against this snapshot only, so a code added earlier in the same import is
-                // not in it.
+                // update against this snapshot only; each code is handled once, so it never needs
+                // the codes this import adds.
                 DataTable dtFormulaCode = d_Formula.GetFormula("");   //存在的配方
                 // Recipe code and name are read by column position (0 and 1). Entry rows are later
                 // read by the names "MaterialNo", "MaterialWeight" and "StepNo", so the input
@@ -299,9 +299,10 @@ namespace FormSystem.BLL.AWS
                 DataTable dtTemp = new DataTable();
                 DataView dataView = new DataView(dt);
                 // One row per distinct code and name pair. A code that appears with two different
-                // names yields two rows, and each one filters by code alone, so that recipe is
-                // handled twice.
+                // names yields two rows, and each one filters by code alone, so only the first is
+                // handled: the recipe takes that row's name and every row of its code.
                 DataTable distinctTable = dataView.ToTable(true, new string[] { columnFormulaCode, columnFormulaName }); //通过配方编码和名称去掉重复的行
+                HashSet<string> handledCodes = new HashSet<string>();
                 int nRTN = 0;
                 foreach (DataRow drTemp in distinctTable.Rows) //为确保不缺件，将相同配方编码和名称保存到一个FormulaModel中
                 {
@@ -310,6 +311,7 @@ namespace FormSystem.BLL.AWS
 
                     // Rows with a blank code are ignored and are not counted in the return value.
                     if (String.IsNullOrWhiteSpace(formulaCode)) continue;
+                    if (!handledCodes.Add(formulaCode)) continue;
 
                     // All entry rows for this code. Single quotes are doubled so a code containing
                     // ' stays a valid RowFilter literal.
@@ -431,8 +433,8 @@ namespace FormSystem.BLL.AWS
                     nRTN++;
                 }
 
-                // Equal to the number of distinct code/name pairs accepted. It can be 0 with no
-                // exception thrown.
+                // Equal to the number of distinct codes accepted. It can be 0 with no exception
+                // thrown.
                 return nRTN;
             }
             catch
