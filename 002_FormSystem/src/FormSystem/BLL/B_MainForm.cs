@@ -19,8 +19,8 @@ namespace FormSystem.BLL
         {
             try
             {
-                D_MainForm dt = new D_MainForm();
-                dt.TestDBConn();
+                D_MainForm d_MainForm = new D_MainForm();
+                d_MainForm.TestDBConn();
             }
             catch
             {
@@ -36,8 +36,8 @@ namespace FormSystem.BLL
         {
             try
             {
-                D_MainForm dt = new D_MainForm();
-                return dt.IsValidBarcode(BarcodeNO, ref ErrorNo);
+                D_MainForm d_MainForm = new D_MainForm();
+                return d_MainForm.IsValidBarcode(BarcodeNO, ref ErrorNo);
             }
             catch
             {
@@ -49,8 +49,8 @@ namespace FormSystem.BLL
         {
             try
             {
-                D_MainForm dt = new D_MainForm();
-                dt.AddAlarmLog(am);
+                D_MainForm d_MainForm = new D_MainForm();
+                d_MainForm.AddAlarmLog(am);
             }
             catch
             {
@@ -66,8 +66,8 @@ namespace FormSystem.BLL
         {
             try
             {
-                D_MainForm dt = new D_MainForm();
-                dt.AddBarcodeToBucket(mbm);
+                D_MainForm d_MainForm = new D_MainForm();
+                d_MainForm.AddBarcodeToBucket(mbm);
             }
             catch
             {
@@ -78,8 +78,8 @@ namespace FormSystem.BLL
         {
             try
             {
-                D_MainForm dt = new D_MainForm();
-                return dt.getAMMWSSize();
+                D_MainForm d_MainForm = new D_MainForm();
+                return d_MainForm.getAMMWSSize();
             }
             catch
             {
@@ -95,8 +95,8 @@ namespace FormSystem.BLL
         {
             try
             {
-                D_MainForm dt = new D_MainForm();
-                return dt.CheckAuthByUserGroupAndMenuNo(usergroup, menuno);
+                D_MainForm d_MainForm = new D_MainForm();
+                return d_MainForm.CheckAuthByUserGroupAndMenuNo(usergroup, menuno);
             }
             catch
             {
