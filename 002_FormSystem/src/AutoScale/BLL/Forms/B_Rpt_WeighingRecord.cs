@@ -10,16 +10,16 @@ namespace AutoScale.BLL.Forms
     /// </summary>
     public class B_Rpt_WeighingRecord
     {
-        D_Rpt_WeighingRecord drd ;
+        D_Rpt_WeighingRecord d_Rpt_WeighingRecord ;
         public B_Rpt_WeighingRecord()
         {
-           drd=new D_Rpt_WeighingRecord();
+           d_Rpt_WeighingRecord=new D_Rpt_WeighingRecord();
         }
         public B_Rpt_WeighingRecord(System.Collections.Generic.Dictionary<string, string> dicConfig)
         {
             if (dicConfig.ContainsKey("connstring") && dicConfig.ContainsKey("DBIP"))
             {
-                drd = new D_Rpt_WeighingRecord(dicConfig["connstring"], dicConfig["DBIP"]);
+                d_Rpt_WeighingRecord = new D_Rpt_WeighingRecord(dicConfig["connstring"], dicConfig["DBIP"]);
             }
         }
         /// <summary>
@@ -30,7 +30,7 @@ namespace AutoScale.BLL.Forms
         {
             try
             {
-                return drd.GetProductionStatistics(FromTime, ToTime);
+                return d_Rpt_WeighingRecord.GetProductionStatistics(FromTime, ToTime);
             }
             catch (Exception)
             {

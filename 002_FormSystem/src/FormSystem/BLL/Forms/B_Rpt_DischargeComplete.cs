@@ -10,16 +10,16 @@ namespace FormSystem.BLL.Forms
     /// </summary>
     public class B_Rpt_DischargeComplete
     {
-        private D_Rpt_DischargeComplete drw;
+        private D_Rpt_DischargeComplete d_Rpt_DischargeComplete;
 
         public B_Rpt_DischargeComplete()
         {
-            drw = new D_Rpt_DischargeComplete();
+            d_Rpt_DischargeComplete = new D_Rpt_DischargeComplete();
         }
 
         public B_Rpt_DischargeComplete(string connectionString)
         {
-            drw = new D_Rpt_DischargeComplete(connectionString);
+            d_Rpt_DischargeComplete = new D_Rpt_DischargeComplete(connectionString);
         }
 
 
@@ -31,7 +31,7 @@ namespace FormSystem.BLL.Forms
         {
             try
             {
-                return drw.GetDischargeCompleteRecordTotalCount(model);
+                return d_Rpt_DischargeComplete.GetDischargeCompleteRecordTotalCount(model);
             }
             catch
             {
@@ -46,7 +46,7 @@ namespace FormSystem.BLL.Forms
         {
             try
             {
-                return drw.GetDischargeCompleteRecordByPage(model);
+                return d_Rpt_DischargeComplete.GetDischargeCompleteRecordByPage(model);
             }
             catch
             {
@@ -61,7 +61,7 @@ namespace FormSystem.BLL.Forms
         {
             try
             {
-                return drw.GetDischargeCompleteRecord(model);
+                return d_Rpt_DischargeComplete.GetDischargeCompleteRecord(model);
             }
             catch
             {

@@ -9,23 +9,23 @@ namespace FormSystem.BLL.Forms
     /// </summary>
     public class B_Rpt_WeighingRecord
     {
-        private D_Rpt_WeighingRecord drd;
+        private D_Rpt_WeighingRecord d_Rpt_WeighingRecord;
 
         public B_Rpt_WeighingRecord()
         {
-            drd = new D_Rpt_WeighingRecord();
+            d_Rpt_WeighingRecord = new D_Rpt_WeighingRecord();
         }
 
         public B_Rpt_WeighingRecord(string connectionString)
         {
-            drd = new D_Rpt_WeighingRecord(connectionString);
+            d_Rpt_WeighingRecord = new D_Rpt_WeighingRecord(connectionString);
         }
 
         public DataTable GetProductionStatistics(DateTime FromTime, DateTime ToTime)
         {
             try
             {
-                return drd.GetProductionStatistics(FromTime, ToTime);
+                return d_Rpt_WeighingRecord.GetProductionStatistics(FromTime, ToTime);
             }
             catch (Exception)
             {
