@@ -104,7 +104,7 @@ namespace AutoScale.BLL
             // 列强制转换
             for (int count = 0; count < dgv.Columns.Count; count++)
             {
-                DataColumn dc = new DataColumn(dgv.Columns[count].Name.ToString());
+                DataColumn dc = new DataColumn(dgv.Columns[count].Name);
                 dt.Columns.Add(dc);
             }
             // 循环行

@@ -103,7 +103,7 @@ namespace FormSystem.BLL
             // 列强制为string类型  
             for (int count = 0; count < dgv.Columns.Count; count++)
             {
-                DataColumn dc = new DataColumn(dgv.Columns[count].Name.ToString());
+                DataColumn dc = new DataColumn(dgv.Columns[count].Name);
                 dt.Columns.Add(dc);
             }
             // Rows.Count includes the grid's blank new-row placeholder when the grid allows adding
@@ -197,11 +197,9 @@ namespace FormSystem.BLL
         /// <returns></returns>
         public bool CreateProcessDataBase(string DbName)
         {
-            bool result = false;
             try
             {
-                result = d_Common.CreateProcessDataBase(DbName);
-                return result;
+                return d_Common.CreateProcessDataBase(DbName);
             }
             catch (Exception)
             {

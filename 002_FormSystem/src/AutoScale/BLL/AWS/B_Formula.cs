@@ -277,7 +277,7 @@ namespace AutoScale.BLL.AWS
                     }
                     // Single quotes are doubled so that a code containing an apostrophe does not
                     // break the RowFilter expression.
-                    dv.RowFilter = strFormulaCode + "='" + dr[0].ToString().Replace("'", "''") + "'";
+                    dv.RowFilter = strFormulaCode + "='" + strCurrentFormulaCode.Replace("'", "''") + "'";
                     dtFormulaEntry = dv.ToTable();
 
                     // A recipe is skipped as a whole if any of its materials is unknown; the list

@@ -205,7 +205,7 @@ namespace FormSystem.BLL.AWS
         {
             try
             {
-                // Same as GetMenuLevels(true) except that it requests the non-advanced menu list.
+                // The non-advanced menu list, as GetMenuLevels(false).
                 return GetMenuLevels(false);
             }
             catch

@@ -315,7 +315,7 @@ namespace FormSystem.BLL.AWS
 
                     // All entry rows for this code. Single quotes are doubled so a code containing
                     // ' stays a valid RowFilter literal.
-                    dataView.RowFilter = columnFormulaCode + "='" + drTemp[0].ToString().Replace("'", "''") + "'";
+                    dataView.RowFilter = columnFormulaCode + "='" + formulaCode.Replace("'", "''") + "'";
                     dtTemp = dataView.ToTable();
 
                     // A recipe is imported whole or not at all. One unknown material or one failed
